@@ -1,0 +1,363 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+
+
+
+namespace Garrino.NavImportManager
+{
+    public enum NavObjScope
+    {
+        SharedObjMain,
+        SharedObjActions,
+        SharedObjControls,
+        SharedObjControlsSummaryInfo,
+        SharedObjVariables,
+        SharedObjKeys,
+        SharedObjProperties,
+        SharedObjPropertiesSummaryInfo,
+        SharedObjCodeLines,
+        SharedObjCodeWords,
+        SharedObjFunctions,
+        MenuControls,
+        MenuControlClusters,
+        MenuProperties,
+        CodeunitProperties,
+        TableProperties,
+        TableFields,
+        FormProperties,
+        FormControls,
+        ControlProperties,
+        FormIndentationLevels,
+        KeyProperties,
+        FieldProperties,
+        ActionProperties,
+        DataportProperties,
+        DataportElements,
+        ReportControls,
+        ReportIndentationLevels,
+        ControlPropertiesReceiveFrom,
+        ControlPropertiesSendTo,
+        ReportItems,
+        ReportElements,
+        PageProperties,
+        PageControls
+    }
+
+    public enum ActionType
+    {
+        ALL,
+        Action,
+        Access,
+        Menu
+    }
+
+    public enum ElementTagType
+    {
+        ALL,
+        AutoText,
+        Label
+    }
+
+    public enum ElementSourceType
+    {
+        ALL,
+        TEDT,
+        RDLD,
+        WRDD
+    }
+
+    public enum FormControlType
+    {    
+        ALL,
+        Area,
+        Text,
+        Field,
+        Group,
+        OCX,
+        SubForm,
+        Tab,
+        Integer,
+        Decimal,
+        RadioGroup,
+        RadioButton,
+        BooleanType,
+        Option,
+        MenuItem,
+        FixedLine,
+        DateTime,
+        FieldGroup,
+        UserControl,
+        DrillDown,
+        [System.ComponentModel.Description("-")]
+        Line,
+        [System.ComponentModel.Description("Fixed Area Line")]
+        FixedAreaLine,
+        [System.ComponentModel.Description("Fixed Group Line")]
+        FixedGroupline,
+        Chart,
+        [System.ComponentModel.Description("Shell Field")]
+        ShellField
+    }
+
+    public enum TableFieldType
+    {
+        ALL,
+        BLOB,
+        BigInteger,
+        BinaryBLOB,
+        BinaryText,
+        Boolean,
+        Code,
+        Date,
+        DateTime,
+        DateTimeTZ,
+        Decimal,
+        Duration,
+        Integer,
+        MediaSet,
+        Media,
+        Option,
+        Text,
+        Time,
+        TimeWithTimeZone
+    }
+
+    public enum VariableDataType
+    {
+        ALL,
+        INVALID,
+        Boolean,
+        Char,
+        Code,
+        Integer,
+        BigInteger,
+        DateFormula,
+        Date,
+        DateTime,
+        Time,
+        Decimal,
+        Duration,
+        Text,
+        Option,
+        Byte,
+        OCX,
+        [Description("File Automation")]
+        Automation,
+        Array,
+        InStream,
+        OutStream,
+        RequestPage,
+        RecordID,
+        Variant,
+        BigText,
+        Dialog,
+        Action,
+        Codeunit,
+        Form,
+        Record,
+        Report,
+        Dataport,
+        XMLport,
+        Page,
+        DateTimeTZ,
+        FieldRef,
+        RecordRef,
+        Record_Local,
+        TestPage,
+        TestRequestPage,
+        MediaSet,
+        Media,
+        MockMediaSet,
+        MockMedia,
+        TextConst,
+        DateTimeConstant,
+        DateTimeUTCConstant,
+        DecimalPlaceholder,
+        Notification
+    }
+
+    public enum NavObjectSubType
+    {
+        ALL,
+        Codeunit,
+        Form,
+        Dataport,
+        Report,
+        Page
+    }
+
+    public enum MenuSuiteItemType
+    {
+        ALL,
+        NONE,
+        Group,
+        Object,
+        Action
+    }
+
+    public enum NavObjectType
+    {
+        ALL,
+        File,
+        TableData,
+        Table,
+        Form,
+        Report,
+        Dataport,
+        Codeunit,
+        XMLport,
+        MenuSuite,
+        Page,
+        Query,
+        Control,
+        Extension,
+        ReportExtension,
+        PageExtension
+    };
+    
+    public enum NavObjectFunctionType
+    {
+        ALL,
+        Procedure,
+        Trigger
+    };
+
+    public enum NavObjectActionType
+    {
+        ALL,
+        [System.ComponentModel.Description("Separator")]
+        Separator,
+        Action,
+        Container,
+        Group
+    };
+
+    public class TypeResolver
+    {
+        public static TableFieldType ImportedStringToTableFieldType(string Expression, ref int FieldLength)
+        {
+            FieldLength = 0;
+            string lengthStr = "";
+            string typeStr = "";
+
+            foreach (char ch in Expression)
+            {
+                if (ch >= '0' && ch <= '9')
+                    lengthStr += ch;
+                else
+                    typeStr += ch;
+            }
+
+            for (int i = 1; i < 18; i++)
+            {
+                TableFieldType fieldType = (TableFieldType)i;
+                if (typeStr == fieldType.ToString())
+                {
+                    if (lengthStr.Length > 0)
+                        FieldLength = Convert.ToInt32(lengthStr.Trim());
+                    return fieldType;
+                }
+            }
+
+            return TableFieldType.ALL;
+        }
+
+        public static FormControlType ImportedStringToControlType(string Expression)
+        {
+            for (int i = 1; i < 21; i++)
+            {
+                FormControlType controlType = (FormControlType)i;
+                if (Expression == controlType.ToString())
+                    return controlType;
+            }
+
+            return FormControlType.ALL;
+        }
+
+        public static ElementTagType ImportedStringToElementTagType(string Expression)
+        {
+            for (int i = 1; i < 3; i++)
+            {
+                ElementTagType tagType = (ElementTagType)i;
+                if (Expression == tagType.ToString())
+                    return tagType;
+            }
+
+            return ElementTagType.ALL;
+        }
+
+        public static ElementSourceType ImportedStringToElementSourceType(string Expression)
+        {
+            for (int i = 1; i < 4; i++)
+            {
+                ElementSourceType sourceType = (ElementSourceType)i;
+                if (Expression == sourceType.ToString())
+                    return sourceType;
+            }
+
+            return ElementSourceType.ALL;
+        }
+
+        public static MenuSuiteItemType ImportedStringToMenuSuiteItemType(string Expression)
+        {
+            if (Expression.Trim() == "")
+                return MenuSuiteItemType.NONE;
+
+            for (int i = 1; i < 6; i++)
+            {
+                MenuSuiteItemType itemType = (MenuSuiteItemType)i;
+                if (Expression == itemType.ToString())
+                    return itemType;
+            }
+
+            return MenuSuiteItemType.ALL;
+        }
+
+        public static VariableDataType ImportedStringToVariableDataType(string Expression, ref int DataLength)
+        {
+            DataLength = 0;
+            string lengthStr = "";
+            string typeStr;
+
+            //option values are written as a quoted list
+            if (Expression.Length > 0 && Expression[0] == '\'')
+                return VariableDataType.Option;
+
+            int bracketPos = Expression.IndexOf("[");
+            if (bracketPos != -1)
+            {
+                typeStr = Expression.Substring(0, bracketPos);
+                for (int i = bracketPos + 1; Expression[i] >= '0' && Expression[i] <= '9'; i++)
+                    lengthStr += Expression[i];
+            }
+            else
+                typeStr = Expression;
+
+            for (int i = 1; i < 39; i++)
+            {
+                VariableDataType dataType = (VariableDataType)i;
+                if (typeStr == dataType.ToString())
+                {
+                    if (lengthStr.Length > 0)
+                        DataLength = Convert.ToInt32(lengthStr.Trim());
+                    return dataType;
+                }
+            }
+
+            return VariableDataType.ALL;
+        }
+
+        public static ActionType ImportedStringToActionType(string Expression)
+        {
+            for (int i = 1; i < 5; i++)
+            {
+                ActionType actionType = (ActionType)i;
+                if (Expression == actionType.ToString())
+                    return actionType;
+            }
+
+            return ActionType.ALL;
+        }
+    }
+}

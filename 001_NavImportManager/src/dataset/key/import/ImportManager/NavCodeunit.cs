@@ -1,0 +1,13 @@
+namespace Garrino.NavImportManager
+{
+	//=================================================================
+	public class NavCodeunit : NavObject
+	{
+		//=============================================================
+		public NavCodeunit( int _id, string _name )
+			: base( _id, _name )
+		{
+			_Type = NavObjectType.Codeunit;
+		}
+	}
+}
