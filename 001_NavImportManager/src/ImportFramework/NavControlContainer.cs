@@ -339,7 +339,7 @@ namespace Garrino.NavImportManager {
     public ArrayList GetControls(FormControlType typ) {
       ArrayList controls = new ArrayList();
       DataRow[] dbrows;
-      if (typ != FormControlType.Undefined) {
+      if (typ != FormControlType.ALL) {
         if (typ == FormControlType.MenuItem) {
           dbrows = objBaseDS.controls.Select(objBaseDS.controls.typeColumn.ToString() + " = '" + FormControlType.MenuButton.ToString() + "' and " + objBaseDS.controls.isrequestformColumn.ToString() + " = " + _isRequestForm.ToString() + " and " + objBaseDS.controls.isrequestpageColumn.ToString() + " = " + _isRequestPage.ToString());
         } else {

@@ -129,7 +129,7 @@ namespace Garrino.NavImportManager {
 		public ArrayList GetFields(TableFieldType typ) {
 			ArrayList fields = new ArrayList();
 			DataRow[] dbrows;
-			if (typ != TableFieldType.Any) {
+			if (typ != TableFieldType.ALL) {
 				dbrows = objBaseDS.fields.Select(objBaseDS.fields.typeColumn.ToString() + " = '" + typ.ToString() + "'");
 			} else {
 				dbrows = objBaseDS.fields.Select();

@@ -364,7 +364,7 @@ namespace Garrino.NavImportManager
 
             string selStr = baseObj.objBaseDS.functions.scopekeyColumn + @" LIKE '" + ScopeExpr.ToUpper() + @"*'";
             if (funcType != NavObjectFunctionType.ALL)
-                selStr += " and " + baseObj.objBaseDS.functions.scopeColumn + @" = " + Convert.ToInt32(funcType);
+                selStr += " and " + baseObj.objBaseDS.functions.typeColumn + @" = " + Convert.ToInt32(funcType);
 
             DataRow[] tmpRows = baseObj.objBaseDS.functions.Select(selStr);
             foreach (DataRow r in tmpRows)

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Garrino.Logging;
-using Garrino.NavLib;
 
 namespace Garrino.NavImportManager
 {
