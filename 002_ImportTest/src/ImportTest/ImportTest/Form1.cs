@@ -883,7 +883,7 @@ namespace Garrino.Testing
 
 			// ########################################## Feldtest
 			txtBox.Text+="\r\n*****************************************************\r\n"+"NavTableField test\r\n";
-			ArrayList fl=tbl.GetFields(TableFieldType.Normal);
+			ArrayList fl=tbl.GetFields(TableFieldType.ALL);
 			foreach(NavTableField fld in fl)
 			{ txtBox.Text+=fld.Name+" "+fld.Type.ToString()+"\r\n"; }
 			txtBox.Text+="\r\n********fld.GetFieldByName: ****";
@@ -970,7 +970,7 @@ namespace Garrino.Testing
 			txtBox.Text+="\r\n********************************************\r\n"+"NavControl test\r\n";
 			ArrayList al; al=new ArrayList();
 			// GetControls
-			ArrayList fl=form.GetControls(FormControlType.Window);
+			ArrayList fl=form.GetControls(FormControlType.ALL);
 			foreach(NavControl ctrl in fl)
 			{ txtBox.Text+="\r\n"+ctrl.ID.ToString()+"/"+ctrl.Type.ToString()+" Captions: ";
 				if (ctrl.GetMLPropertyValueList("CaptionML",ref al))
@@ -1012,7 +1012,7 @@ namespace Garrino.Testing
 			txtBox.Text+="\r\n********************************************\r\n"+"NavControl (Report) test\r\n";
 			ArrayList al; al=new ArrayList();
 			// GetControls
-			cl=rep.GetControls(ReportControlType.Window);
+			cl=rep.GetControls(FormControlType.ALL);
 			foreach(NavControl ctrl in cl)
 			{ txtBox.Text+="\r\n"+ctrl.ID.ToString()+"/"+ctrl.Type.ToString()+" DaIt:"+ctrl.DataItem.ToString()+" Sect:"+ctrl.Section.ToString();
 				txtBox.Text+="\r\nCaptions: \r\n";
@@ -1034,7 +1034,7 @@ namespace Garrino.Testing
                 NavControl ntcGB = f.GetControlByID(1);
 				if (ntcGB!=null) {ntcGB.GetPropertyValue("SourceExpr",ref pVal); txtBox.Text+="\r\nSourceExpr="+pVal;}
 				else {txtBox.Text+="\r\nnot found";}
-				cl=f.GetControls(FormControlType.Window);
+				cl=f.GetControls(FormControlType.ALL);
 				foreach(NavControl ctrl in cl)
 				{ txtBox.Text+="\r\n"+ctrl.ID.ToString()+"/"+ctrl.Type.ToString()+" DaIt:"+ctrl.DataItem.ToString()+" Sect:"+ctrl.Section.ToString();}
 
@@ -1055,7 +1055,7 @@ namespace Garrino.Testing
 			txtBox.Text+="\r\n********************************************\r\n"+"NavControl (Dataport) test\r\n";
 			ArrayList al; al=new ArrayList();
 			// GetControls
-			ArrayList cl=dp.GetControls(FormControlType.Window);
+			ArrayList cl=dp.GetControls(FormControlType.ALL);
 			foreach(NavControl ctrl in cl)
 			{ txtBox.Text+="\r\n"+ctrl.ID.ToString()+"/"+ctrl.Type.ToString()+" DaIt:"+ctrl.DataItem.ToString()+" FieldId:"+ctrl.ID.ToString();
 				txtBox.Text+=(ctrl.InRequestForm?" In ReqForm":"");
@@ -1078,7 +1078,7 @@ namespace Garrino.Testing
                 NavControl ntpGB = f.GetControlByID(1);
 				if (ntpGB!=null) {ntpGB.GetPropertyValue("SourceExpr",ref pVal); txtBox.Text+="\r\nSourceExpr="+pVal;}
 				else {txtBox.Text+="\r\nnot found";}
-				cl=f.GetControls(FormControlType.Window);
+				cl=f.GetControls(FormControlType.ALL);
 				foreach(NavControl ctrl in cl)
 				{ txtBox.Text+="\r\n"+ctrl.ID.ToString()+"/"+ctrl.Type.ToString()+" DaIt:"+ctrl.DataItem.ToString()+" Sect:"+ctrl.Section.ToString();}
 
@@ -1127,7 +1127,7 @@ namespace Garrino.Testing
 			txtBox.Text+="\r\n********************************************\r\n"+"NavMenuSuiteItem (Menusuite) test\r\n";
 			ArrayList al; al=new ArrayList();
 			// GetItems
-			ArrayList cl=mnu.GetItems(MenuSuiteItemType.Menuitem);
+			ArrayList cl=mnu.GetItems(MenuSuiteItemType.MenuItem);
 			foreach(NavMenuSuiteItem msitm in cl)
 			{ txtBox.Text+="\r\n"+msitm.Guid+"/"+msitm.ItemType.ToString();
 				txtBox.Text+="\r\nCaptions: \r\n";
@@ -1174,7 +1174,7 @@ namespace Garrino.Testing
 
 			// ******************** Global-Functions *********************************
 			txtBox.Text+="\r\n**************** Global functions and Trigger ***********************\r\n";
-			alv=actObject.GetGlobalFunctions(NavObjectFunctionType.OnRun);
+			alv=actObject.GetGlobalFunctions(NavObjectFunctionType.Global);
 			alv.AddRange(actObject.GetTrigger());
 			foreach(NavFunction fc in alv)
 				{ txtBox.Text+=this.FormatFuncInfo(fc); }
