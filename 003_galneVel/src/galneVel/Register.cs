@@ -59,8 +59,8 @@ namespace Garrino.Registration
 
 			GetHardwareNumber();
 			ReadKey(Application.ExecutablePath);
-			int pos1 = Application.ExecutablePath.LastIndexOf(@"\");
-			string helpfile = Application.ExecutablePath.Substring(0, pos1) + @"\" + HELPFILENAME;
+			int pos1 = Application.ExecutablePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+			string helpfile = Application.ExecutablePath.Substring(0, pos1) + System.IO.Path.DirectorySeparatorChar + HELPFILENAME;
 			helpProvider1.HelpNamespace = helpfile;
 		}
 
@@ -476,7 +476,7 @@ namespace Garrino.Registration
 		private void ReadKey(string exePath)
 		{
 			registrationKey = "";
-			int pos1 = exePath.LastIndexOf(@"\");
+			int pos1 = exePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			string exeDir = exePath.Substring(0, pos1);
 
 			string keyPath = "";
@@ -488,7 +488,7 @@ namespace Garrino.Registration
 				{
 					if (System.IO.Path.GetExtension(Fi.Name) == KEYFILE)
 					{
-						keyPath = exeDir + @"\" + Fi.Name;
+						keyPath = exeDir + System.IO.Path.DirectorySeparatorChar + Fi.Name;
 					}
 				}
 				if (System.IO.File.Exists(keyPath))
@@ -517,8 +517,8 @@ namespace Garrino.Registration
 
 		private bool WriteKey(string exePath)
 		{
-			int pos1 = exePath.LastIndexOf(@"\");
-			string keyPath = exePath.Substring(0, pos1) + @"\" + KEYFILE;
+			int pos1 = exePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+			string keyPath = exePath.Substring(0, pos1) + System.IO.Path.DirectorySeparatorChar + KEYFILE;
 
 			try
 			{

@@ -20,12 +20,12 @@ namespace Update
             }
             //just wait 4 seconds, maybe the main program has not ended yet...
             Thread.Sleep(4000);
-            int PathEnd = Application.ExecutablePath.LastIndexOf("\\");
-            string targetfile = Application.ExecutablePath.Substring(0, PathEnd) + "\\garrino Check Tool.exe";
+            int PathEnd = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+            string targetfile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "garrino Check Tool.exe";
 
             int UpdateSuccessful = 0;
-            string sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + "\\checker.dll.new";
-            string destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + "\\checker.dll";
+            string sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "checker.dll.new";
+            string destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "checker.dll";
             if (File.Exists(sourcefile)) {
                 try {
                     File.Copy(sourcefile, destinationfile, true);
@@ -39,8 +39,8 @@ namespace Update
             // It is important that the main dll is updated first
 
             // update export.dll
-            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + "\\export.dll.new";
-            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + "\\export.dll";
+            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "export.dll.new";
+            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "export.dll";
             if (File.Exists(sourcefile) && ! FailedFileUpdate) {
                 try {
                     File.Copy(sourcefile, destinationfile, true);
@@ -53,8 +53,8 @@ namespace Update
             }
 
             // update importmanager.dll
-            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + "\\importmanager.dll.new";
-            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + "\\importmanager.dll";
+            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "importmanager.dll.new";
+            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "importmanager.dll";
             if (File.Exists(sourcefile) && ! FailedFileUpdate) {
                 try {
                     File.Copy(sourcefile, destinationfile, true);
@@ -67,8 +67,8 @@ namespace Update
             }
 
             // update garrino Check Tool.chm
-            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + "\\garrino Check Tool.chm.new";
-            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + "\\garrino Check Tool.chm";
+            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "garrino Check Tool.chm.new";
+            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "garrino Check Tool.chm";
             if (File.Exists(sourcefile)) {
                 try {
                     DateTime CurrentCreationTime = File.GetCreationTime(sourcefile);
@@ -83,8 +83,8 @@ namespace Update
             }
 
             // update errorlist.xml in Languages\ENU\ sub-folder
-            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + "\\errorlist.xml.new";
-            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + "\\Languages\\ENU\\errorlist.xml" ;
+            sourcefile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "errorlist.xml.new";
+            destinationfile = Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + Path.Combine("Languages", "ENU", "errorlist.xml") ;
             if (File.Exists(sourcefile)) {
                 try {
                     DateTime CurrentCreationTime = File.GetCreationTime(sourcefile);
@@ -101,28 +101,28 @@ namespace Update
             // delete possible downlaoded but not updated files
             if (FailedFileUpdate) {
                 try {
-                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + "\\export.dll.new")) {
-                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + "\\export.dll.new");
+                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "export.dll.new")) {
+                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "export.dll.new");
                     }
                 } catch (Exception) { ;} // No need to inform user
                 try {
-                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + "\\importmanager.dll.new")) {
-                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + "\\importmanager.dll.new");
+                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "importmanager.dll.new")) {
+                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "importmanager.dll.new");
                     }
                 } catch (Exception) { ;} // No need to inform user
                 try {
-                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + "\\checker.dll.new")) {
-                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + "\\checker.dll.new");
+                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "checker.dll.new")) {
+                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "checker.dll.new");
                     }
                 } catch (Exception) { ;} // No need to inform user
                 try {
-                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + "\\garrino Check Tool.chm.new")) {
-                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + "\\garrino Check Tool.chm.new");
+                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "garrino Check Tool.chm.new")) {
+                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "garrino Check Tool.chm.new");
                     }
                 } catch (Exception) { ;} // No need to inform user
                 try {
-                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + "\\errorlist.xml.new")) {
-                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + "\\errorlist.xml.new");
+                    if (File.Exists(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "errorlist.xml.new")) {
+                        File.Delete(Application.ExecutablePath.Substring(0, PathEnd) + Path.DirectorySeparatorChar + "errorlist.xml.new");
                     }
                 } catch (Exception) { ;} // No need to inform user
             }
