@@ -324,7 +324,7 @@ namespace Garrino.Testing
 			try
 			{
 				string path = Application.ExecutablePath;
-				int slash = path.LastIndexOf("\\");
+				int slash = path.LastIndexOf(Path.DirectorySeparatorChar);
 				string keyPath = Application.ExecutablePath.Substring(0, slash);
 				string keyFile = "";
 
@@ -334,7 +334,7 @@ namespace Garrino.Testing
 				{
 					if (Path.GetExtension(fi.Name) == ".ikey")
 					{
-						keyFile = keyPath + "\\" + fi.Name;
+						keyFile = keyPath + Path.DirectorySeparatorChar + fi.Name;
 					}
 				}
 
@@ -387,8 +387,8 @@ namespace Garrino.Testing
 
 			textBox1.BackColor = SystemColors.Window;
 
-			int slashPos = Application.ExecutablePath.LastIndexOf("\\");
-			string helpPath = Application.ExecutablePath.Substring(0, slashPos) + "\\" + HELPFILENAME;
+			int slashPos = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+			string helpPath = Application.ExecutablePath.Substring(0, slashPos) + Path.DirectorySeparatorChar + HELPFILENAME;
 			helpProvider1.HelpNamespace = helpPath;
 
 			const string pathVar = "Path";
@@ -1245,8 +1245,8 @@ namespace Garrino.Testing
 
 			string strKeyWord = "";
 
-			int slashPos = Application.ExecutablePath.LastIndexOf("\\");
-			string helpPath = Application.ExecutablePath.Substring(0, slashPos) + "\\" + HELPFILENAME;
+			int slashPos = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+			string helpPath = Application.ExecutablePath.Substring(0, slashPos) + Path.DirectorySeparatorChar + HELPFILENAME;
 
 			Help.ShowHelp(this, helpPath, HelpNavigator.Find, strKeyWord); 
 
@@ -1259,8 +1259,8 @@ namespace Garrino.Testing
 
 			string strKeyWord = "";
 
-			int slashPos = Application.ExecutablePath.LastIndexOf("\\");
-			string helpPath = Application.ExecutablePath.Substring(0, slashPos) + "\\" + HELPFILENAME;
+			int slashPos = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+			string helpPath = Application.ExecutablePath.Substring(0, slashPos) + Path.DirectorySeparatorChar + HELPFILENAME;
 
 			Help.ShowHelp(this, helpPath, HelpNavigator.KeywordIndex, strKeyWord);
 			

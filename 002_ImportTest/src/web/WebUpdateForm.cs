@@ -306,8 +306,8 @@ namespace Garrino.Testing
                 httpWebRequest.KeepAlive=false;
                 WebResponse webResponse = httpWebRequest.GetResponse();
                 Stream httpResponseStream = webResponse.GetResponseStream();
-                int i = Application.ExecutablePath.LastIndexOf("\\");
-                string programPath = Application.ExecutablePath.Substring(0, i) + "\\" + filename + ".new";
+                int i = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+                string programPath = Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + filename + ".new";
                 
                 FileStream fStream = new FileStream(programPath, FileMode.Create);
                 byte[] bufferRead = new byte[1024];
@@ -376,7 +376,7 @@ namespace Garrino.Testing
             Assembly[] assems = thisDomain.GetAssemblies();
             foreach (Assembly assem in assems) {
                 string s = assem.ToString();
-                if(s.IndexOf("Checker")!=-1) {
+                if(s.IndexOf("Checker", StringComparison.OrdinalIgnoreCase)!=-1) {
                     string[] parts = s.Split(',');
                     foreach(string part in parts) {
                         string s1 = "Version=";
@@ -393,7 +393,7 @@ namespace Garrino.Testing
                         }
                     }
                 }
-                if(s.IndexOf("Export")!=-1) {
+                if(s.IndexOf("Export", StringComparison.OrdinalIgnoreCase)!=-1) {
                     string[] parts = s.Split(',');
                     foreach(string part in parts) {
                         string s1 = "Version=";
@@ -410,7 +410,7 @@ namespace Garrino.Testing
                         }
                     }
                 }
-                if(s.IndexOf("Import")!=-1) {
+                if(s.IndexOf("Import", StringComparison.OrdinalIgnoreCase)!=-1) {
                     string[] parts = s.Split(',');
                     foreach(string part in parts) {
                         string s1 = "Version=";
@@ -431,8 +431,8 @@ namespace Garrino.Testing
   
             
             
-            int i = System.Windows.Forms.Application.ExecutablePath.LastIndexOf("\\");
-            string programPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + "\\" + Garrino.Testing.MainForm1.HELPFILENAME;
+            int i = System.Windows.Forms.Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+            string programPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + Garrino.Testing.MainForm1.HELPFILENAME;
             if(System.IO.File.Exists(programPath)) {
                 DateTime lastwrite = System.IO.File.GetLastWriteTime(programPath);
                 string year = "";
@@ -452,8 +452,8 @@ namespace Garrino.Testing
                     helpVersionFile = DateTime.MinValue;
                 }
             }
-            i = System.Windows.Forms.Application.ExecutablePath.LastIndexOf("\\");
-            programPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + "\\Languages\\ENU\\Errorlist.xml";
+            i = System.Windows.Forms.Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+            programPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + Path.Combine("Languages", "ENU", "errorlist.xml");
             if(System.IO.File.Exists(programPath)) {
                 DateTime lastwrite = System.IO.File.GetLastWriteTime(programPath);
                 string year = "";
@@ -594,8 +594,8 @@ namespace Garrino.Testing
 
         private void WebUpdateForm_Load(object sender, System.EventArgs e)
         {
-            int i = System.Windows.Forms.Application.ExecutablePath.LastIndexOf("\\");
-            string chmPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + "\\" + Garrino.Testing.MainForm1.HELPFILENAME;
+            int i = System.Windows.Forms.Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
+            string chmPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + Garrino.Testing.MainForm1.HELPFILENAME;
             helpProvider1.HelpNamespace = chmPath;
         }
 

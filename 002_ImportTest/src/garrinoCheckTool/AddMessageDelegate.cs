@@ -1,0 +1,6 @@
+using System;
+
+namespace Garrino.Testing
+{
+	public delegate void AddMessageDelegate(String s);
+}

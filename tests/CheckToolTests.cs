@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Garrino.Checking;
+using Garrino.Logging;
+using Garrino.NavImportManager;
+using Garrino.Testing;
+using Garrino.Testing.Properties;
+using Xunit;
+
+namespace Garrino.Tests
+{
+	public class CheckToolTests
+	{
+		private Log log = new Log(new TextBox(), new TextBox());
+		private Checker checker;
+
+		public CheckToolTests()
+		{
+			checker = new Checker(new resultDS(), log);
+		}
+
+		// shows the dialog modally and runs the action inside its message loop
+		private static DialogResult WhileShown(Form form, Action action)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate { timer.Stop(); action(); };
+			timer.Start();
+			return form.ShowDialog();
+		}
+
+		// closes the message boxes the action shows, returning their texts
+		private static List<string> AnswerMessageBoxes(Action action)
+		{
+			List<string> shown = new List<string>();
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+				if (box != null)
+				{
+					shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+					box.Close();
+				}
+			};
+			timer.Start();
+			action();
+			timer.Stop();
+			return shown;
+		}
+
+		private CheckForm NewCheckForm()
+		{
+			return new CheckForm(checker.OptionDataSet, new ImportManager(log), checker);
+		}
+
+		[Fact]
+		public void CheckFormFilterHoldsTheFilledFieldsOnly()
+		{
+			CheckForm form = NewCheckForm();
+			form.comboBox5.Text = "Table";
+			form.textBox4.Text = "18..27|36";
+			form.textBox5.Text = "NAVW16.00";
+			Assert.Equal("WHERE(Type=FILTER(Table),ID=FILTER(18..27|36),Version List=FILTER(NAVW16.00))", form.GetFilter());
+		}
+
+		[Fact]
+		public void CheckFormOkRefusesMissingFileAndEmptyClient()
+		{
+			CheckForm form = NewCheckForm();
+			List<string> shown = new List<string>();
+			DialogResult result = WhileShown(form, delegate
+			{
+				form.radioButton1.Checked = true;
+				form.textBox1.Text = "missing.txt";
+				shown.AddRange(AnswerMessageBoxes(form.AcceptButton.PerformClick));
+				form.radioButton2.Checked = true;
+				form.comboBox2.Text = "";
+				shown.AddRange(AnswerMessageBoxes(form.AcceptButton.PerformClick));
+				form.comboBox2.Text = "CRONUS";
+				form.AcceptButton.PerformClick();
+			});
+			Assert.Equal(new[] { "Please select an existing file.", "Please select a Microsoft Dynamics NAV Client." }, shown);
+			Assert.Equal(DialogResult.OK, result);
+		}
+
+		[Fact]
+		public void OptionsFormKeepsEditsOnOkOnly()
+		{
+			OptionsForm form = new OptionsForm(checker.OptionDataSet, checker);
+			form.ReportingLanguage = "ENU";
+			DataRow option = checker.OptionDataSet.Tables["Option"].Select("Name = 'CheckOverlap'")[0];
+			WhileShown(form, delegate { option["Value"] = "No"; form.ReportingLanguage = "DEU"; form.CancelButton.PerformClick(); });
+			Assert.Equal("Yes", option["Value"]);
+			Assert.Equal("ENU", form.ReportingLanguage);
+			WhileShown(form, delegate { option["Value"] = "No"; form.ReportingLanguage = "DEU"; form.AcceptButton.PerformClick(); });
+			Assert.Equal("No", option["Value"]);
+			Assert.Equal("DEU", form.ReportingLanguagecomboBox.Text);
+		}
+
+		[Fact]
+		public void TranslationIsUsedAsReportingLanguage()
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "DEU");
+			try
+			{
+				ErrorLanguage form = new ErrorLanguage(checker.OptionDataSet, checker.ErrorListDataSet);
+				WhileShown(form, delegate
+				{
+					form.Controls.OfType<ComboBox>().First().SelectedItem = "DEU";
+					DataTable errors = (DataTable)form.Controls.OfType<DataGridView>().First().DataSource;
+					errors.Select("ID = 'W001'")[0]["Text"] = "Steuerelemente ueberlappen.";
+					form.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+				});
+				checker.SetResultLanguage("DEU");
+				Assert.Equal("Steuerelemente ueberlappen.", checker.ErrorListDataSet.Tables["Error"].Select("ID = 'W001'")[0]["Text"]);
+				Assert.Equal("Caption is missing a language.", checker.ErrorListDataSet.Tables["Error"].Select("ID = 'E001'")[0]["Text"]);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void DemoModeFormStaysAtTheLowerRightCorner()
+		{
+			MainForm1 mainForm = new MainForm1();
+			DemoModeForm demoModeForm = new DemoModeForm(mainForm);
+			mainForm.Bounds = new Rectangle(50, 60, 700, 500);
+			demoModeForm.SetPosition();
+			Assert.Equal(new Point(750 - 20, 560 - 40), new Point(demoModeForm.Right, demoModeForm.Bottom));
+		}
+
+		[Fact]
+		public void UserSettingsAreKept()
+		{
+			Settings.Default.CheckObjectID = "18|27";
+			Settings.Default.Save();
+			Assert.Equal("18|27", new Settings().CheckObjectID);
+		}
+	}
+}
