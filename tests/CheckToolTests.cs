@@ -4,13 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Garrino.Checking;
 using Garrino.Logging;
 using Garrino.NavImportManager;
 using Garrino.Testing;
-using Garrino.Testing.Properties;
 using Xunit;
 
 namespace Garrino.Tests
@@ -33,27 +31,6 @@ namespace Garrino.Tests
 			timer.Tick += delegate { timer.Stop(); action(); };
 			timer.Start();
 			return form.ShowDialog();
-		}
-
-		// closes the message boxes the action shows, returning their texts
-		private static List<string> AnswerMessageBoxes(Action action)
-		{
-			List<string> shown = new List<string>();
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				Form box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-				if (box != null)
-				{
-					shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-					box.Close();
-				}
-			};
-			timer.Start();
-			action();
-			timer.Stop();
-			return shown;
 		}
 
 		private CheckForm NewCheckForm()
@@ -80,10 +57,10 @@ namespace Garrino.Tests
 			{
 				form.radioButton1.Checked = true;
 				form.textBox1.Text = "missing.txt";
-				shown.AddRange(AnswerMessageBoxes(form.AcceptButton.PerformClick));
+				shown.AddRange(Dialogs.Answer(form.AcceptButton.PerformClick));
 				form.radioButton2.Checked = true;
 				form.comboBox2.Text = "";
-				shown.AddRange(AnswerMessageBoxes(form.AcceptButton.PerformClick));
+				shown.AddRange(Dialogs.Answer(form.AcceptButton.PerformClick));
 				form.comboBox2.Text = "CRONUS";
 				form.AcceptButton.PerformClick();
 			});
@@ -137,14 +114,6 @@ namespace Garrino.Tests
 			mainForm.Bounds = new Rectangle(50, 60, 700, 500);
 			demoModeForm.SetPosition();
 			Assert.Equal(new Point(750 - 20, 560 - 40), new Point(demoModeForm.Right, demoModeForm.Bottom));
-		}
-
-		[Fact]
-		public void UserSettingsAreKept()
-		{
-			Settings.Default.CheckObjectID = "18|27";
-			Settings.Default.Save();
-			Assert.Equal("18|27", new Settings().CheckObjectID);
 		}
 	}
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Garrino.Tests
 {
-    // Test helper: runs code that may show modal dialogs (message boxes) and answers each one
+    // Test helper: runs code that may show message boxes and answers each one
     // (the button given, default OK), returning the texts they showed.
     public static class Dialogs
     {
@@ -18,9 +18,8 @@ namespace Garrino.Tests
             {
                 foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
                 {
-                    if (!f.Modal || !f.Visible) continue;
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    shown.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                    if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
+                    shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                     f.DialogResult = answer;
                     f.Close();
                 }
