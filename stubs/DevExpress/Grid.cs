@@ -264,8 +264,22 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.Columns.AddRange(order);
 			}
 			foreach (GridColumn c in Columns) c.Col.Visible = c.VisibleIndex >= 0;
+			rows = ShownRows();
+			if (grid.Columns.Count > 0) grid.RowCount = rows.Count;
+			foreach (GridColumn c in Columns.Where(c => c.Fit))
+			{
+				c.Fit = false;
+				grid.AutoResizeColumn(c.Col.Index, DataGridViewAutoSizeColumnMode.AllCells);
+				c.Col.Width += 20;
+			}
+			grid.Invalidate();
+		}
+
+		// the rows of the source in the shown order: filtered, then ordered by the grouped and sorted columns
+		List<DataRowView> ShownRows()
+		{
 			GridColumn[] keys = GroupedColumns.Concat(SortedColumns.Except(GroupedColumns)).ToArray();
-			rows = source == null ? new List<DataRowView>() : source.Cast<DataRowView>()
+			return source == null ? new List<DataRowView>() : source.Cast<DataRowView>()
 				.Where(r => Columns.All(c => c.Filter == null || c.Filter(r[c.FieldName])))
 				.OrderBy(r => r, Comparer<DataRowView>.Create((x, y) =>
 				{
@@ -276,14 +290,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 					}
 					return 0;
 				})).ToList();
-			if (grid.Columns.Count > 0) grid.RowCount = rows.Count;
-			foreach (GridColumn c in Columns.Where(c => c.Fit))
-			{
-				c.Fit = false;
-				grid.AutoResizeColumn(c.Col.Index, DataGridViewAutoSizeColumnMode.AllCells);
-				c.Col.Width += 20;
-			}
-			grid.Invalidate();
 		}
 
 		// blanks first, then by the values' own order (IComparable), else by text
@@ -302,7 +308,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		object Value(int rowHandle, GridColumn column)
 		{
-			DataRowView r = GetRow(rowHandle) as DataRowView;
+			// while updating the shown rows may be stale: no values are handed out
+			DataRowView r = lockCount == 0 && rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
 			return r != null && r.Row.Table.Columns.Contains(column.FieldName) ? r[column.FieldName] : null;
 		}
 
@@ -405,10 +412,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 			foreach (GridColumn c in Columns) c.BestFit();
 		}
 
-		// rows are refreshed at EndUpdate; until then they are not handed out
+		// the grid is refreshed at EndUpdate; until then the row is taken from the source as it is now
 		public object GetRow(int rowHandle)
 		{
-			return lockCount == 0 && rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
+			List<DataRowView> shown = lockCount > 0 ? ShownRows() : rows;
+			return rowHandle >= 0 && rowHandle < shown.Count ? shown[rowHandle] : null;
 		}
 
 		public string GetRowCellDisplayText(int rowHandle, GridColumn column)
