@@ -80,6 +80,7 @@ namespace Garrino.Tests
             Assert.Equal(3, controls.Count(c => c.DataItem == 1));
             Assert.Equal(2, controls.Count(c => c.DataItem == 1 && c.Section == 1));
             Assert.Equal(2, report.RequestForm.GetControls(FormControlType.ALL).Count);
+            Assert.Equal(FormControlType.CheckBox, report.RequestForm.GetControlByID(1).Type);
         }
 
         [Fact]

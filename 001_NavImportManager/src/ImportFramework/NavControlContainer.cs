@@ -384,7 +384,7 @@ namespace Garrino.NavImportManager {
     }
 
     public NavControl GetControlByID(int idx) {
-      DataRow[] dbrows = objBaseDS.controls.Select(objBaseDS.controls.idColumn.ToString() + " = " + idx.ToString());
+      DataRow[] dbrows = objBaseDS.controls.Select(objBaseDS.controls.idColumn.ToString() + " = " + idx.ToString() + " and " + objBaseDS.controls.isrequestformColumn.ToString() + " = " + _isRequestForm.ToString() + " and " + objBaseDS.controls.isrequestpageColumn.ToString() + " = " + _isRequestPage.ToString());
 
       if (dbrows.Length >= 1) {
         int id = (int)dbrows[0][objBaseDS.controls.idColumn];

@@ -1201,7 +1201,7 @@ namespace Garrino.Testing
 				{ret+=v.Name+"|"+v.DataType.ToString()+" /"; }
 			}
 
-			if (f.CALCode!=null)
+			if (f.CALCode!=null && docodeChkB.Checked)
 			{ ret+="\r\n###C/AL Code###\r\n";
 				ret+=f.CALCode.RawCode;
 				ret+="\r\n#########Lines###\r\n";
