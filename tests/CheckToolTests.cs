@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
 using Garrino.Checking;
 using Garrino.Logging;
 using Garrino.NavImportManager;
@@ -106,14 +107,44 @@ namespace Garrino.Tests
 			}
 		}
 
+		private static T Field<T>(MainForm1 form, string name)
+		{
+			return (T)typeof(MainForm1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		// Check Objects from the menu of the main window, with a file as the source
 		[Fact]
-		public void DemoModeFormStaysAtTheLowerRightCorner()
+		public void CheckObjectsFromAFileShowsTheResults()
 		{
 			MainForm1 mainForm = new MainForm1();
-			DemoModeForm demoModeForm = new DemoModeForm(mainForm);
-			mainForm.Bounds = new Rectangle(50, 60, 700, 500);
-			demoModeForm.SetPosition();
-			Assert.Equal(new Point(750 - 20, 560 - 40), new Point(demoModeForm.Right, demoModeForm.Bottom));
+			Dialogs.Answer(delegate
+			{
+				mainForm.Show();
+				CheckForm checkForm = Field<CheckForm>(mainForm, "checkForm");
+				Timer timer = new Timer();
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					if (!checkForm.Visible) return;
+					timer.Stop();
+					checkForm.radioButton1.Checked = true;
+					checkForm.textBox1.Text = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "checker_objects.txt");
+					checkForm.AcceptButton.PerformClick();
+				};
+				timer.Start();
+				typeof(MainForm1).GetMethod("checkObjectsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { null, EventArgs.Empty });
+				ToolStripStatusLabel status = Field<ToolStripStatusLabel>(mainForm, "MessagePanel");
+				for (int i = 0; i < 600 && !status.Text.StartsWith("Results:"); i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(50);
+				}
+			});
+			GridView view = Field<GridView>(mainForm, "gridView1");
+			string[] rows = Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellDisplayText(r, view.Columns["ObjectID"]) + " " + view.GetRowCellDisplayText(r, view.Columns["Details"])).ToArray();
+			Assert.Equal(new[] { "2 Control 3 / Control 4", "1 Procedure Empty" }, rows);
+			Assert.Equal("Results: 0 Errors, 1 Warnings, 1 Infos, 0 Known Issues, 2 Total", Field<ToolStripStatusLabel>(mainForm, "MessagePanel").Text);
+			mainForm.Close();
 		}
 	}
 }

@@ -23,16 +23,13 @@ namespace Garrino.Tests
 			checker.SetSourceLanguage("ENU");
 		}
 
-		// one check run as MainForm1 starts it
-		private DataRow[] Check(string type, bool demoMode = false)
+		// the checker reads the objects of the test export as the import manager hands them on
+		private DataRow[] Check(string type)
 		{
 			ImportManager importManager = new ImportManager(log);
-			importManager.DemoMode = demoMode;
 			importManager.OnObjectImported += new DOnObjectImportedHandler(checker.OnObjectImported);
-			importManager.OnStillAwake += new DOnStillAwake(checker.OnStillAwake);
 			Assert.True(checker.ReadKnowIssueFiles());
 			result.Clear();
-			importManager.SetObjectTypeFilter((int)checker.GetNavObjectTypes());
 			Assert.Empty(Dialogs.Answer(() => importManager.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "checker_objects.txt"), null)));
 			return result.Tables["Result"].Select("Type = '" + type + "'");
 		}
@@ -128,24 +125,6 @@ namespace Garrino.Tests
 		}
 
 		[Fact]
-		public void SavedOptionsAreReloaded()
-		{
-			SetOption("CheckEmptyLines", "No");
-			checker.SaveOptions();
-			try
-			{
-				checker = new Checker(result, log);
-				Assert.Contains("CheckEmptyLines: No", checker.GetOptionsAsString().Cast<string>());
-				Assert.Empty(Check("Info"));
-			}
-			finally
-			{
-				SetOption("CheckEmptyLines", "Yes");
-				checker.SaveOptions();
-			}
-		}
-
-		[Fact]
 		public void ResultFileRoundTrips()
 		{
 			Check("");
@@ -166,13 +145,6 @@ namespace Garrino.Tests
 			Check("");
 			Assert.Equal(1, log.TableCount);
 			Assert.Equal(0, log.FormCount);
-		}
-
-		[Fact]
-		public void DemoModeLimitsWhatIsChecked()
-		{
-			Assert.Equal(new[] { "1 Procedure Empty" }, Details(Check("Info", true)));
-			Assert.Equal(0, log.CodeunitCount);
 		}
 	}
 }

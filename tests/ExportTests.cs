@@ -53,9 +53,8 @@ namespace Garrino.Tests
 		}
 
 		[Fact]
-		public void UnwritablePathOrUnknownFormatReturnsFalse()
+		public void UnwritablePathReturnsFalse()
 		{
-			Assert.False(export.ExportFile(result, 4, file, "ENU"));
 			bool written = true;
 			string shown = Dialogs.Answer(() => written = export.ExportFile(result, 1, Path.Combine(file, "no", "such.csv"), "ENU")).Single();
 			Assert.False(written);

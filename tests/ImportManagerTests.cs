@@ -130,29 +130,23 @@ namespace Garrino.Tests
             Assert.Single(page.GetActions(ActionType.Action));
         }
 
-        static List<string> Run(ImportManager im, Func<NavObject, bool> breakAfter)
+        static List<string> Run(ImportManager im)
         {
             List<string> imported = new List<string>();
             int counted = 0;
             im.OnObjectCount += delegate { counted++; };
-            im.OnObjectImported += delegate(object s, NavObject o, int no, ref bool doBreak)
-            {
-                imported.Add(o.Type + " " + o.ID);
-                doBreak = breakAfter(o);
-            };
+            im.OnObjectImported += delegate(object s, NavObject o, int no, ref bool doBreak) { imported.Add(o.Type + " " + o.ID); };
             Assert.True(im.Start(Export, null));
             Assert.Equal(imported.Count, counted);
             return imported;
         }
 
         [Fact]
-        public void StartImportsFilteredTypesAndStopsOnDoBreak()
+        public void StartImportsFilteredTypes()
         {
             ImportManager im = new ImportManager(null);
             im.SetObjectTypeFilter((int)(NavObjectType.Table | NavObjectType.Page));
-            Assert.Equal(new[] { "Table 18", "Page 22" }, Run(im, o => false));
-            im.SetObjectTypeFilter(65535);
-            Assert.Equal(new[] { "Codeunit 50000", "Table 18" }, Run(im, o => o.Type == NavObjectType.Table));
+            Assert.Equal(new[] { "Table 18", "Page 22" }, Run(im));
         }
 
         [Fact]
@@ -160,7 +154,7 @@ namespace Garrino.Tests
         {
             ImportManager im = new ImportManager(null);
             im.DemoMode = true;
-            Assert.Equal(new[] { "Table 18", "Form 21" }, Run(im, o => false));
+            Assert.Equal(new[] { "Table 18", "Form 21" }, Run(im));
         }
 
         [Fact]

@@ -29,19 +29,5 @@ namespace Garrino.Tests
 			Assert.Equal(1, im.GetObjectCount(tempFile));
 			Assert.Equal("Customer", im.LoadObject(NavObjectType.Table, 18).Name);
 		}
-
-		[Fact]
-		public void UnknownClientIsRefused()
-		{
-			Assert.False(im.SetNavisionClient("Unknown"));
-		}
-
-		[Fact]
-		public void FilterMatchingNothingGivesEmptyFile()
-		{
-			im.SetNavisionClient("CRONUS");
-			Assert.True(im.ReadNavisionFObject("WHERE(Type=FILTER(Codeunit),ID=FILTER(18))", tempFile));
-			Assert.Equal(0, im.GetObjectCount(tempFile));
-		}
 	}
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Garrino.Testing;
 using Xunit;
@@ -67,6 +69,23 @@ namespace Garrino.Tests
 			bool scanned = true;
 			Assert.StartsWith("There was a problem connecting to the update server.", Dialogs.Answer(() => scanned = new WebUpdateForm().ScanForUpdates())[0]);
 			Assert.False(scanned);
+		}
+
+		// the tool starts Update.exe with "tv" after it closes when downloads wait beside it
+		[Fact]
+		public void UpdateExeMovesTheDownloadIntoPlace()
+		{
+			string tool = Path.Combine(Path.GetTempPath(), "updatetool");
+			Directory.CreateDirectory(tool);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin", "Update.exe"), Path.Combine(tool, "Update.exe"), true);
+			File.WriteAllText(Path.Combine(tool, "checker.dll"), "old checker");
+			File.WriteAllText(Path.Combine(tool, "checker.dll.new"), "new checker");
+			Process update = Process.Start(new ProcessStartInfo("mono", "Update.exe tv") { WorkingDirectory = tool, UseShellExecute = false });
+			for (int i = 0; i < 300 && File.Exists(Path.Combine(tool, "checker.dll.new")); i++) Thread.Sleep(100);
+			update.Kill();
+			Assert.Equal("new checker", File.ReadAllText(Path.Combine(tool, "checker.dll")));
+			Assert.Empty(Directory.GetFiles(tool, "*.new"));
+			Directory.Delete(tool, true);
 		}
 	}
 }

@@ -134,8 +134,3 @@ void *LoadLibrary(const char *path)
 {
 	return dlopen(path, RTLD_LAZY);
 }
-
-void *LoadLibraryA(const char *path)
-{
-	return dlopen(path, RTLD_LAZY);
-}

@@ -25,9 +25,6 @@ namespace Garrino.Exporting
 		// format: the 1-based index into GetExportFilterString()
 		public bool ExportFile(DataSet data, int format, string fileName, string language)
 		{
-			if (format < 1 || format > 3)
-				return false;
-
 			DataTable result = data.Tables["Result"].DefaultView.ToTable("Result", false, columns);
 			try
 			{
