@@ -35,6 +35,14 @@ namespace DevExpress.XtraGrid
 			ColumnHeadersDefaultCellStyle.Padding = new Padding(0, 0, 24, 0);
 		}
 
+		// a right-click on a column header opens the view's group menu, not the grid's own menu
+		protected override void OnContextMenuStripChanged(EventArgs e)
+		{
+			base.OnContextMenuStripChanged(e);
+			if (ContextMenuStrip != null)
+				ContextMenuStrip.Opening += (s, a) => a.Cancel |= ((GridView)MainView).OptionsView.ShowGroupPanel && HitTest(PointToClient(MousePosition).X, PointToClient(MousePosition).Y).Type == DataGridViewHitTestType.ColumnHeader;
+		}
+
 		public new object DataSource
 		{
 			get { return dataSource; }
@@ -171,6 +179,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		DataView source;
 		List<DataRowView> rows = new List<DataRowView>();
 		int lockCount, focused = -1;
+		Label groupPanel;
 		public readonly GridColumnCollection Columns;
 		public readonly List<GridColumn> VisibleColumns = new List<GridColumn>(), SortedColumns = new List<GridColumn>(), GroupedColumns = new List<GridColumn>();
 		public readonly GridOptions OptionsView, OptionsBehavior, OptionsSelection, OptionsNavigation, OptionsDetail, OptionsCustomization;
@@ -204,6 +213,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.CurrentCellChanged += (s, e) => { if (focused != FocusedRowHandle) { focused = FocusedRowHandle; FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs()); } };
 				grid.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
 				grid.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
+				grid.HandleCreated += (s, e) => ShowGroupPanel();
 			}
 		}
 
@@ -247,6 +257,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 			Apply();
 		}
 
+		// the group panel: a strip docked right above the grid that names the grouped columns
+		void ShowGroupPanel()
+		{
+			if (!OptionsView.ShowGroupPanel || groupPanel != null || grid.Parent == null) return;
+			groupPanel = new Label { Dock = DockStyle.Top, Height = 22, TextAlign = ContentAlignment.MiddleLeft, BackColor = SystemColors.ControlDark, ForeColor = SystemColors.ControlLightLight };
+			grid.Parent.Controls.Add(groupPanel);
+			grid.Parent.Controls.SetChildIndex(groupPanel, grid.Parent.Controls.GetChildIndex(grid) + 1);
+			Apply();
+		}
+
 		// brings the DataGridView in line with columns, options, filter and sort order
 		internal void Apply()
 		{
@@ -256,6 +276,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			grid.RowHeadersVisible = o.ShowIndicator;
 			grid.MultiSelect = o.MultiSelect;
 			grid.StandardTab = !o.UseTabKey;
+			if (groupPanel != null)
+				groupPanel.Text = GroupedColumns.Count == 0 ? "Right-click a column header to group by that column" : "Grouped by: " + string.Join(" > ", GroupedColumns.Select(c => c.Caption));
 			// the grid holds the visible columns in their order, then the hidden ones
 			DataGridViewColumn[] order = VisibleColumns.Concat(Columns.Except(VisibleColumns)).Select(c => c.Col).ToArray();
 			if (!order.SequenceEqual(grid.Columns.Cast<DataGridViewColumn>()))
@@ -345,13 +367,27 @@ namespace DevExpress.XtraGrid.Views.Grid
 				e.Graphics.FillPolygon(b, up ? new Point[] { new Point(x, y + 4), new Point(x + 8, y + 4), new Point(x + 4, y) } : new Point[] { new Point(x, y), new Point(x + 8, y), new Point(x + 4, y + 4) });
 		}
 
-		// a click on the header's filter button opens the filter drop-down, elsewhere it sorts
+		// a click on the header's filter button opens the filter drop-down, elsewhere it sorts;
+		// a right-click groups or ungroups by the column where the group panel is shown
 		void HeaderClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
 			GridColumn c = Column(e.ColumnIndex);
-			if (source == null || c.FieldName == "" || e.Button != MouseButtons.Left) return;
+			if (source == null || c.FieldName == "") return;
 			Rectangle r = grid.GetCellDisplayRectangle(e.ColumnIndex, -1, false);
-			if (OptionsCustomization.AllowFilter && grid.PointToClient(Control.MousePosition).X >= r.Right - 14)
+			if (e.Button == MouseButtons.Right && OptionsView.ShowGroupPanel)
+			{
+				ContextMenuStrip menu = new ContextMenuStrip();
+				menu.Items.Add(c.GroupIndex >= 0 ? "UnGroup" : "Group By This Column");
+				menu.ItemClicked += (s, a) => grid.BeginInvoke((Action)(() =>
+				{
+					c.GroupIndex = c.GroupIndex >= 0 ? -1 : GroupedColumns.Count;
+					EndSorting?.Invoke(this, EventArgs.Empty);
+					SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+				}));
+				menu.Show(grid, r.Left + e.X, r.Top + e.Y);
+			}
+			else if (e.Button != MouseButtons.Left) return;
+			else if (OptionsCustomization.AllowFilter && grid.PointToClient(Control.MousePosition).X >= r.Right - 14)
 			{
 				RepositoryItemComboBox cb = new RepositoryItemComboBox();
 				cb.Items.AddRange(new string[] { "(All)", "(Custom)", "(Blanks)", "(Non blanks)" });
@@ -372,6 +408,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 				c.SortOrder = order;
 				EndUpdate();
 				EndSorting?.Invoke(this, EventArgs.Empty);
+				// the selected row handles now stand for other rows
+				SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
 			}
 		}
 

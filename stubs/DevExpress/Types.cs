@@ -122,8 +122,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 	// one object stands for DevExpress' option groups (OptionsView, OptionsBehavior, ...)
 	public class GridOptions
 	{
-		public bool ColumnAutoWidth = true, ShowIndicator = true, UseTabKey = true, AllowFilter = true, AllowSort = true, MultiSelect;
-		public bool ShowGroupPanel, ShowGroupedColumns, ShowDetailButtons, AutoSelectAllInEditor, ShowAllTableValuesInFilterPopup, ShowEditorOnMouseUp, EnableMasterViewMode;
+		public bool ColumnAutoWidth = true, ShowIndicator = true, UseTabKey = true, AllowFilter = true, AllowSort = true, ShowGroupPanel = true, MultiSelect;
+		public bool ShowGroupedColumns, ShowDetailButtons, AutoSelectAllInEditor, ShowAllTableValuesInFilterPopup, ShowEditorOnMouseUp, EnableMasterViewMode;
 	}
 }
 
