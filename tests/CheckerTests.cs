@@ -23,13 +23,14 @@ namespace Garrino.Tests
 			checker.SetSourceLanguage("ENU");
 		}
 
-		// the checker reads the objects of the test export as the import manager hands them on
+		// the checker reads the objects of the test export, of the types its options name, as the import manager hands them on
 		private DataRow[] Check(string type)
 		{
 			ImportManager importManager = new ImportManager(log);
 			importManager.OnObjectImported += new DOnObjectImportedHandler(checker.OnObjectImported);
 			Assert.True(checker.ReadKnowIssueFiles());
 			result.Clear();
+			importManager.SetObjectTypeFilter((int)checker.GetNavObjectTypes());
 			Assert.Empty(Dialogs.Answer(() => importManager.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "checker_objects.txt"), null)));
 			return result.Tables["Result"].Select("Type = '" + type + "'");
 		}
@@ -139,12 +140,12 @@ namespace Garrino.Tests
 		}
 
 		[Fact]
-		public void BreakByUserStopsTheRun()
+		public void OnlyTheChosenTypesAreCheckedAndBreakByUserStopsTheRun()
 		{
+			SetOption("ObjectTypes", "Form, Codeunit");
 			checker.BreakByUser = true;
 			Check("");
-			Assert.Equal(1, log.TableCount);
-			Assert.Equal(0, log.FormCount);
+			Assert.Equal(new[] { 0, 1, 0 }, new[] { log.TableCount, log.FormCount, log.CodeunitCount });
 		}
 	}
 }

@@ -142,14 +142,6 @@ namespace Garrino.Tests
         }
 
         [Fact]
-        public void StartImportsFilteredTypes()
-        {
-            ImportManager im = new ImportManager(null);
-            im.SetObjectTypeFilter((int)(NavObjectType.Table | NavObjectType.Page));
-            Assert.Equal(new[] { "Table 18", "Page 22" }, Run(im));
-        }
-
-        [Fact]
         public void DemoModeImportsTwoObjectsBelowID50000()
         {
             ImportManager im = new ImportManager(null);
