@@ -117,6 +117,7 @@ namespace Garrino.Tests
 		public void CheckObjectsFromAFileShowsTheResults()
 		{
 			MainForm1 mainForm = new MainForm1();
+			ToolStripStatusLabel status = Field<ToolStripStatusLabel>(mainForm, "MessagePanel");
 			Dialogs.Answer(delegate
 			{
 				mainForm.Show();
@@ -133,7 +134,6 @@ namespace Garrino.Tests
 				};
 				timer.Start();
 				typeof(MainForm1).GetMethod("checkObjectsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { null, EventArgs.Empty });
-				ToolStripStatusLabel status = Field<ToolStripStatusLabel>(mainForm, "MessagePanel");
 				for (int i = 0; i < 600 && !status.Text.StartsWith("Results:"); i++)
 				{
 					Application.DoEvents();
@@ -143,7 +143,7 @@ namespace Garrino.Tests
 			GridView view = Field<GridView>(mainForm, "gridView1");
 			string[] rows = Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellDisplayText(r, view.Columns["ObjectID"]) + " " + view.GetRowCellDisplayText(r, view.Columns["Details"])).ToArray();
 			Assert.Equal(new[] { "2 Control 3 / Control 4", "1 Procedure Empty" }, rows);
-			Assert.Equal("Results: 0 Errors, 1 Warnings, 1 Infos, 0 Known Issues, 2 Total", Field<ToolStripStatusLabel>(mainForm, "MessagePanel").Text);
+			Assert.Equal("Results: 0 Errors, 1 Warnings, 1 Infos, 0 Known Issues, 2 Total", status.Text);
 			mainForm.Close();
 		}
 	}

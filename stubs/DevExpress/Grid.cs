@@ -381,8 +381,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				menu.ItemClicked += (s, a) => grid.BeginInvoke((Action)(() =>
 				{
 					c.GroupIndex = c.GroupIndex >= 0 ? -1 : GroupedColumns.Count;
-					EndSorting?.Invoke(this, EventArgs.Empty);
-					SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+					Reordered();
 				}));
 				menu.Show(grid, r.Left + e.X, r.Top + e.Y);
 			}
@@ -407,10 +406,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 					foreach (GridColumn x in SortedColumns.Except(GroupedColumns).ToArray()) x.SortOrder = ColumnSortOrder.None;
 				c.SortOrder = order;
 				EndUpdate();
-				EndSorting?.Invoke(this, EventArgs.Empty);
-				// the selected row handles now stand for other rows
-				SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+				Reordered();
 			}
+		}
+
+		// after a sort or grouping by the user: the selected row handles now stand for other rows
+		void Reordered()
+		{
+			EndSorting?.Invoke(this, EventArgs.Empty);
+			SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
 		}
 
 		void SetFilter(GridColumn c, string text)
