@@ -29,6 +29,10 @@ namespace Garrino.Tests
             string text = ((ObjectHeaderInfo)info.Objects[1]).AsText();
             Assert.Equal("Table 18 Customer", text);
             Assert.Equal(18, ObjectHeaderInfo.GetIDFromString(text));
+            // a copy keeps its list when the next file is counted
+            ObjectCountInfo copy = (ObjectCountInfo)info.Clone();
+            im.GetObjectCount(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "checker_objects.txt"));
+            Assert.Equal(8, copy.Objects.Count);
         }
 
         [Fact]
@@ -81,6 +85,8 @@ namespace Garrino.Tests
             Assert.Equal(2, controls.Count(c => c.DataItem == 1 && c.Section == 1));
             Assert.Equal(2, report.RequestForm.GetControls(FormControlType.ALL).Count);
             Assert.Equal(FormControlType.CheckBox, report.RequestForm.GetControlByID(1).Type);
+            NavFunction onValidate = (NavFunction)report.GetTrigger()[0];
+            Assert.Equal(new[] { 1, 0 }, new[] { onValidate.ControlID, onValidate.DataItem });
         }
 
         [Fact]
@@ -90,6 +96,7 @@ namespace Garrino.Tests
             NavDataItem item = (NavDataItem)dataport.GetDataItems()[0];
             Assert.Equal(2, item.GetDataItemFields().Count);
             Assert.Single(dataport.RequestForm.GetControls(FormControlType.ALL));
+            Assert.Equal(0, ((NavFunction)dataport.GetTrigger()[0]).DataItem);
         }
 
         [Fact]
@@ -100,6 +107,8 @@ namespace Garrino.Tests
             Assert.Equal("OnRun", onRun.Name);
             NavFunction add = (NavFunction)codeunit.GetGlobalFunctions(NavObjectFunctionType.Global)[0];
             Assert.Equal(new[] { "a", "b" }, add.Parameter.Cast<NavVariable>().Select(v => v.Name));
+            // a brace in a line comment does not end the procedure
+            Assert.Equal(2, add.CALCode.CodeLines.Count);
         }
 
         [Fact]

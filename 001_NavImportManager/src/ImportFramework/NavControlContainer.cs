@@ -64,7 +64,7 @@ namespace Garrino.NavImportManager {
               int.TryParse(str.Trim(), out idx);
               datarow[objBaseDS.controls.indentationColumn] = idx;
             }
-            str = ReadUntil(sr,";",ref delim);
+            str = ReadUntil(sr,"};",ref delim);
             datarow[objBaseDS.controls.typeColumn] = str.Trim();
             datarow[objBaseDS.controls.xColumn] = 0;
             datarow[objBaseDS.controls.yColumn] = 0;

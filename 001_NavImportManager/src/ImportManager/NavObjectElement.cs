@@ -96,7 +96,7 @@ namespace Garrino.NavImportManager
         
         private string RemoveApos(string s)
         {
-            if (s != "" && s[0] == '"' && s.Length > 2)
+            if (s != "" && s[0] == '"' && s.Length >= 2)
                 return s.Substring(1, s.Length - 2);
 
             return s;
@@ -122,7 +122,7 @@ namespace Garrino.NavImportManager
             if (baseObj == null) return false;
 
             string selStr = baseObj.objBaseDS.properties.scopekeyColumn + " = '" + ScopeExpr.ToUpper() + "' and " +
-                            baseObj.objBaseDS.properties.nameColumn + " ='" + Check_Expression(Name) + "'";
+                            baseObj.objBaseDS.properties.nameColumn + " ='" + Double_Quotes(Name) + "'";
             DataRow[] tmpRows = baseObj.objBaseDS.properties.Select(selStr);
             if (tmpRows.Length >= 1)
             {
@@ -141,7 +141,7 @@ namespace Garrino.NavImportManager
 
             
             string selStr = baseObj.objBaseDS.properties.scopekeyColumn + " = '" + ScopeExpr.ToUpper() + "' and " +
-                            baseObj.objBaseDS.properties.nameColumn + " ='" + Check_Expression(Name) + "'";
+                            baseObj.objBaseDS.properties.nameColumn + " ='" + Double_Quotes(Name) + "'";
             DataRow[] tmpRows = baseObj.objBaseDS.properties.Select(selStr);
             if (tmpRows.Length >= 1)
             {
@@ -167,7 +167,7 @@ namespace Garrino.NavImportManager
             if (baseObj == null) return false;
 
             string selStr = baseObj.objBaseDS.properties.scopekeyColumn + " = '" + ScopeExpr.ToUpper() + "' and " +
-                            baseObj.objBaseDS.properties.nameColumn + " ='" + Check_Expression(Name) + "'";
+                            baseObj.objBaseDS.properties.nameColumn + " ='" + Double_Quotes(Name) + "'";
             DataRow[] tmpRows = baseObj.objBaseDS.properties.Select(selStr);
             if (tmpRows.Length >= 1)
             {
@@ -445,7 +445,7 @@ namespace Garrino.NavImportManager
                                                 subObject = Convert.ToInt32(subScope.Substring(ssp + 2));
                                             }
                                         }
-                                        if (subScope.StartsWith("REQUESTPAGE::"))
+                                        else if (subScope.StartsWith("REQUESTPAGE::"))
                                         {
                                             if (ssp != -1)
                                             {
@@ -476,7 +476,7 @@ namespace Garrino.NavImportManager
                                                 subType = Convert.ToInt32(subScope.Substring(ssp + 2));
                                             }
                                         }
-                                        if (subScope.StartsWith("REQUESTPAGE::"))
+                                        else if (subScope.StartsWith("REQUESTPAGE::"))
                                         {
                                             if (ssp != -1)
                                             {

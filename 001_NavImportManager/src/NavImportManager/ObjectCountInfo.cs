@@ -89,7 +89,7 @@ namespace Garrino.NavImportManager
 		public object Clone()
 		{
 			ObjectCountInfo tempInfo = new ObjectCountInfo();
-			tempInfo.objectinfoList = objectinfoList;
+			tempInfo.objectinfoList = (ArrayList)objectinfoList.Clone();
 			tempInfo.TotalObjectCount = TotalObjectCount;
 			tempInfo.Tablecount = Tablecount;
 			tempInfo.Formcount = Formcount;

@@ -121,13 +121,13 @@ namespace Garrino.NavImportManager
             try
             {
                 erg = ReadFObject(szFilter, szFile);
-                int allowExc = 0x9001F;
-                _controlfp(allowExc, 0xFFFFF);
-
             }
-            catch(Exception)
+            catch(Exception ue)
             {
+                MessageBox.Show("Error executing ReadNavisionFObject(). (" + ue.Message + ")", Application.ProductName);
             }
+            int allowExc = 0x9001F;
+            _controlfp(allowExc, 0xFFFFF);
 
             return erg;
         } 
@@ -238,11 +238,11 @@ namespace Garrino.NavImportManager
         {
             if (actImportfilename == "") return null;
             DateTime importstartdt = DateTime.Now;
+            StreamReader sr = null;
             try
             {
                 lineNo = 0;
                 String line;
-                StreamReader sr;
                 sr = new StreamReader(actImportfilename, Encoding.Default, false, 16192);
                 while (sr.Peek() >= 0)
                 {
@@ -281,6 +281,10 @@ namespace Garrino.NavImportManager
             {
                 MessageBox.Show("Error reading Objectdata. (" + ae.Message + ")" + "\r\nLine: " + lineNo.ToString(), Application.ProductName);
             }
+            finally
+            {
+                if (sr != null) sr.Close();
+            }
             return null;
         }
 
@@ -304,11 +308,11 @@ namespace Garrino.NavImportManager
 
             DateTime importstartdt = DateTime.Now;
 
+            StreamReader sr = null;
             try
             {
                 string line;
                 bool dobreak = false;
-                StreamReader sr;
                 sr = new StreamReader(filename, Encoding.Default, false, 16192);
                 while (!dobreak && sr.Peek() >= 0)
                 {
@@ -408,6 +412,11 @@ namespace Garrino.NavImportManager
             {
                 // Serious read error .
                 MessageBox.Show("Error reading Data. (" + ae.Message + ")" + "\r\nLine: " + lineNo.ToString(), Application.ProductName);
+                return false;
+            }
+            finally
+            {
+                if (sr != null) sr.Close();
             }
 
             return true;

@@ -186,7 +186,7 @@ namespace Garrino.NavImportManager
             if ((tspan.Minutes > 0) || tspan.Seconds > 5)
             {
               tspan = DateTime.Now - lastStillAwake;
-              if (tspan.Milliseconds > 125)
+              if (tspan.TotalMilliseconds > 125)
               {
                 OnStillAwake(this, false);
                 lastStillAwake = DateTime.Now;
@@ -588,7 +588,7 @@ namespace Garrino.NavImportManager
           if ((tspan.Minutes > 0) || tspan.Seconds > 5)
           {
             tspan = DateTime.Now - lastStillAwake;
-            if (tspan.Milliseconds > 125)
+            if (tspan.TotalMilliseconds > 125)
             {
               OnStillAwake(this, false);
               lastStillAwake = DateTime.Now;
@@ -614,6 +614,7 @@ namespace Garrino.NavImportManager
         }
         if (!first_write_line && (skippedstr.IndexOf("\r\n") != -1) && !str.StartsWith("END;"))
         {
+          new_indentation = -2;
           for (int i = skippedstr.Length - 1; (i >= 0) && (skippedstr[i] == ' '); i--)
           {
             new_indentation++;
@@ -631,7 +632,7 @@ namespace Garrino.NavImportManager
         if (str.IndexOf("}") != -1)
         {
           int pos = last_str.IndexOf("//");
-          if ((pos == -1) || (pos > str.IndexOf("}")))
+          if ((pos == -1) || (pos > last_str.Length - str.Length + str.IndexOf("}")))
           {
             bracketcount -= CountChars(str, '}');
           }
