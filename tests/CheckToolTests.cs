@@ -112,37 +112,69 @@ namespace Garrino.Tests
 			return (T)typeof(MainForm1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		// Check Objects from the menu of the main window, with a file as the source
+		// Check Objects from the menu of the main window, the check dialog answered with the given source
+		private static ToolStripStatusLabel CheckObjects(MainForm1 mainForm, Action<CheckForm> source)
+		{
+			ToolStripStatusLabel status = Field<ToolStripStatusLabel>(mainForm, "MessagePanel");
+			mainForm.Show();
+			CheckForm checkForm = Field<CheckForm>(mainForm, "checkForm");
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				if (!checkForm.Visible) return;
+				timer.Stop();
+				source(checkForm);
+				checkForm.AcceptButton.PerformClick();
+			};
+			timer.Start();
+			typeof(MainForm1).GetMethod("checkObjectsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { null, EventArgs.Empty });
+			for (int i = 0; i < 600 && !status.Text.StartsWith("Results:"); i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			return status;
+		}
+
+		private static string[] Rows(MainForm1 mainForm)
+		{
+			GridView view = Field<GridView>(mainForm, "gridView1");
+			return Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellDisplayText(r, view.Columns["ObjectID"]) + " " + view.GetRowCellDisplayText(r, view.Columns["Details"])).ToArray();
+		}
+
 		[Fact]
 		public void CheckObjectsFromAFileShowsTheResults()
 		{
 			MainForm1 mainForm = new MainForm1();
-			ToolStripStatusLabel status = Field<ToolStripStatusLabel>(mainForm, "MessagePanel");
+			ToolStripStatusLabel status = null;
+			Dialogs.Answer(() => status = CheckObjects(mainForm, delegate(CheckForm checkForm)
+			{
+				checkForm.radioButton1.Checked = true;
+				checkForm.textBox1.Text = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "checker_objects.txt");
+			}));
+			Assert.Equal(new[] { "2 Control 3 / Control 4", "1 Procedure Empty" }, Rows(mainForm));
+			Assert.Equal("Results: 0 Errors, 1 Warnings, 1 Infos, 0 Known Issues, 2 Total", status.Text);
+			mainForm.Close();
+		}
+
+		// Recheck Object from the grid's context menu after a check from a NAV client
+		[Fact]
+		public void RecheckShowsTheResultsOfTheSelectedObjectWhenDone()
+		{
+			Environment.SetEnvironmentVariable("NAVCLIENT_DIR", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
+			MainForm1 mainForm = new MainForm1();
+			ToolStripStatusLabel status = null;
 			Dialogs.Answer(delegate
 			{
-				mainForm.Show();
-				CheckForm checkForm = Field<CheckForm>(mainForm, "checkForm");
-				Timer timer = new Timer();
-				timer.Interval = 50;
-				timer.Tick += delegate
+				status = CheckObjects(mainForm, delegate(CheckForm checkForm)
 				{
-					if (!checkForm.Visible) return;
-					timer.Stop();
-					checkForm.radioButton1.Checked = true;
-					checkForm.textBox1.Text = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "checker_objects.txt");
-					checkForm.AcceptButton.PerformClick();
-				};
-				timer.Start();
-				typeof(MainForm1).GetMethod("checkObjectsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { null, EventArgs.Empty });
-				for (int i = 0; i < 600 && !status.Text.StartsWith("Results:"); i++)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(50);
-				}
-			});
-			GridView view = Field<GridView>(mainForm, "gridView1");
-			string[] rows = Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellDisplayText(r, view.Columns["ObjectID"]) + " " + view.GetRowCellDisplayText(r, view.Columns["Details"])).ToArray();
-			Assert.Equal(new[] { "2 Control 3 / Control 4", "1 Procedure Empty" }, rows);
+					checkForm.radioButton2.Checked = true;
+					checkForm.comboBox2.Text = "checker_objects";
+				});
+				typeof(MainForm1).GetMethod("toolStripMenuItemRecheck_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { null, EventArgs.Empty });
+			}, DialogResult.Yes);
+			Assert.Equal(new[] { "2 Control 3 / Control 4", "1 Procedure Empty" }, Rows(mainForm));
 			Assert.Equal("Results: 0 Errors, 1 Warnings, 1 Infos, 0 Known Issues, 2 Total", status.Text);
 			mainForm.Close();
 		}

@@ -1159,6 +1159,13 @@ namespace Garrino.Testing
 					Enabled = true;
 				}
 
+				// wait for the recheck: its results are counted below and its file is deleted
+				while (backgroundWorker1.IsBusy)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+
 				MessagePanel.Text = "";
 				try
 				{

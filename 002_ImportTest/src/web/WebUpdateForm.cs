@@ -282,6 +282,8 @@ namespace Garrino.Testing
             return bRet;
         }
         private bool TransferBinary(string type) {
+            WebResponse webResponse = null;
+            FileStream fStream = null;
             try {
                 string filename = "";
 
@@ -304,12 +306,12 @@ namespace Garrino.Testing
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(DOMAIN + DIRECTORY + filename);
                 httpWebRequest.Method = "GET";
                 httpWebRequest.KeepAlive=false;
-                WebResponse webResponse = httpWebRequest.GetResponse();
+                webResponse = httpWebRequest.GetResponse();
                 Stream httpResponseStream = webResponse.GetResponseStream();
                 int i = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
                 string programPath = Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + filename + ".new";
                 
-                FileStream fStream = new FileStream(programPath, FileMode.Create);
+                fStream = new FileStream(programPath, FileMode.Create);
                 byte[] bufferRead = new byte[1024];
                 int bytesRead = 0;
                 bytesRead = httpResponseStream.Read(bufferRead, 0, 1024);
@@ -350,8 +352,20 @@ namespace Garrino.Testing
             } catch(Exception ex) {
                 MessageBox.Show(ex.Message, System.Windows.Forms.Application.ProductName);
                 return false;
+            } finally {
+                if(fStream != null) fStream.Close();
+                if(webResponse != null) webResponse.Close();
             }
             return true;
+        }
+        // a version a.b.c.d as one number that orders as the versions do
+        private static long VersionNumber(string version) {
+            string[] parts = version.Split('.');
+            long number = 0;
+            for(int iPart = 0; iPart < 4; iPart++) {
+                number = number * 65536 + (iPart < parts.Length ? Convert.ToInt64(parts[iPart]) : 0);
+            }
+            return number;
         }
         public int UpdatesAvailable() {
             return checkedListBox1.Items.Count;
@@ -384,7 +398,7 @@ namespace Garrino.Testing
                         if(i1!=-1) {
                             checkerVersion = part.Substring(i1+s1.Length);
                             string checkerVersionParse = checkerVersion;
-                            checkerVersionParse = checkerVersionParse.Replace(".","");
+                            checkerVersionParse = VersionNumber(checkerVersionParse).ToString();
                             try {
                                 checkerVersionLong = Convert.ToInt64(checkerVersionParse);
                             } catch(Exception) {
@@ -401,7 +415,7 @@ namespace Garrino.Testing
                         if(i1!=-1) {
                             exportVersion = part.Substring(i1+s1.Length);
                             string exportVersionParse = exportVersion;
-                            exportVersionParse = exportVersionParse.Replace(".","");
+                            exportVersionParse = VersionNumber(exportVersionParse).ToString();
                             try {
                                 exportVersionLong = Convert.ToInt64(exportVersionParse);
                             } catch(Exception) {
@@ -418,7 +432,7 @@ namespace Garrino.Testing
                         if(i1!=-1) {
                             importVersion = part.Substring(i1+s1.Length);
                             string importVersionParse = importVersion;
-                            importVersionParse = importVersionParse.Replace(".","");
+                            importVersionParse = VersionNumber(importVersionParse).ToString();
                             try {
                                 importVersionLong = Convert.ToInt64(importVersionParse);
                             } catch(Exception) {
@@ -476,11 +490,12 @@ namespace Garrino.Testing
             
 
 
+            WebResponse webResponse = null;
             try {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(DOMAIN + DIRECTORY + INFOFILE);
                 httpWebRequest.Method = "GET";
                 httpWebRequest.KeepAlive=false;
-                WebResponse webResponse = httpWebRequest.GetResponse();
+                webResponse = httpWebRequest.GetResponse();
                 Stream httpResponseStream = webResponse.GetResponseStream();
 
                 Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
@@ -508,7 +523,7 @@ namespace Garrino.Testing
                     versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         string checkerVersionWebParse = versionWeb;
-                        checkerVersionWebParse = checkerVersionWebParse.Replace(".","");
+                        checkerVersionWebParse = VersionNumber(checkerVersionWebParse).ToString();
                         long checkerVersionWebParseLong = Convert.ToInt64(checkerVersionWebParse);
                         if(checkerVersionLong < checkerVersionWebParseLong) {
                             int i1 = checkedListBox1.Items.Add("Checker: Local Version=" + checkerVersion + " - Web Version=" + versionWeb);
@@ -522,7 +537,7 @@ namespace Garrino.Testing
                     versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         string exportVersionWebParse = versionWeb;
-                        exportVersionWebParse = exportVersionWebParse.Replace(".","");
+                        exportVersionWebParse = VersionNumber(exportVersionWebParse).ToString();
                         long exportVersionWebParseLong = Convert.ToInt64(exportVersionWebParse);
                         if(exportVersionLong < exportVersionWebParseLong) {
                             int i1 = checkedListBox1.Items.Add("Export: Local Version=" + exportVersion + " - Web Version=" + versionWeb);
@@ -536,7 +551,7 @@ namespace Garrino.Testing
                     versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         string importVersionWebParse = versionWeb;
-                        importVersionWebParse = importVersionWebParse.Replace(".","");
+                        importVersionWebParse = VersionNumber(importVersionWebParse).ToString();
                         long importVersionWebParseLong = Convert.ToInt64(importVersionWebParse);
                         if(importVersionLong < importVersionWebParseLong) {
                             int i1 = checkedListBox1.Items.Add("Import: Local Version=" + importVersion + " - Web Version=" + versionWeb);
@@ -587,6 +602,8 @@ namespace Garrino.Testing
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("There was a problem connecting to the update server.\r\n\r\nDetails:\r\n" + ex.Message, System.Windows.Forms.Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
+            } finally {
+                if(webResponse != null) webResponse.Close();
             }
             Cursor.Current = Cursors.Default;
             return true;

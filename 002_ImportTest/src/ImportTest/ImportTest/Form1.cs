@@ -1221,8 +1221,9 @@ namespace Garrino.Testing
 
 		private void varmenuItem1_Click(object sender, System.EventArgs e)
 		{
-			if (actObject!=null)
-			{actObject.objBaseDS.variables.DataSet.WriteXml("d:\\variables.xml"); }
+			SaveFileDialog saveDlg=new SaveFileDialog(); saveDlg.FileName="variables.xml";
+			if (actObject!=null && saveDlg.ShowDialog()==System.Windows.Forms.DialogResult.OK)
+			{actObject.objBaseDS.variables.DataSet.WriteXml(saveDlg.FileName); }
 		}
 
 		private void systestbtn_Click(object sender, System.EventArgs e)
