@@ -398,9 +398,8 @@ namespace Garrino.Testing
                         if(i1!=-1) {
                             checkerVersion = part.Substring(i1+s1.Length);
                             string checkerVersionParse = checkerVersion;
-                            checkerVersionParse = VersionNumber(checkerVersionParse).ToString();
                             try {
-                                checkerVersionLong = Convert.ToInt64(checkerVersionParse);
+                                checkerVersionLong = VersionNumber(checkerVersionParse);
                             } catch(Exception) {
                                 checkerVersionLong = 0;
                             }
@@ -415,9 +414,8 @@ namespace Garrino.Testing
                         if(i1!=-1) {
                             exportVersion = part.Substring(i1+s1.Length);
                             string exportVersionParse = exportVersion;
-                            exportVersionParse = VersionNumber(exportVersionParse).ToString();
                             try {
-                                exportVersionLong = Convert.ToInt64(exportVersionParse);
+                                exportVersionLong = VersionNumber(exportVersionParse);
                             } catch(Exception) {
                                 exportVersionLong = 0;
                             }
@@ -432,9 +430,8 @@ namespace Garrino.Testing
                         if(i1!=-1) {
                             importVersion = part.Substring(i1+s1.Length);
                             string importVersionParse = importVersion;
-                            importVersionParse = VersionNumber(importVersionParse).ToString();
                             try {
-                                importVersionLong = Convert.ToInt64(importVersionParse);
+                                importVersionLong = VersionNumber(importVersionParse);
                             } catch(Exception) {
                                 importVersionLong = 0;
                             }
@@ -523,8 +520,7 @@ namespace Garrino.Testing
                     versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         string checkerVersionWebParse = versionWeb;
-                        checkerVersionWebParse = VersionNumber(checkerVersionWebParse).ToString();
-                        long checkerVersionWebParseLong = Convert.ToInt64(checkerVersionWebParse);
+                        long checkerVersionWebParseLong = VersionNumber(checkerVersionWebParse);
                         if(checkerVersionLong < checkerVersionWebParseLong) {
                             int i1 = checkedListBox1.Items.Add("Checker: Local Version=" + checkerVersion + " - Web Version=" + versionWeb);
                             checkedListBox1.SetItemChecked(i1, true);
@@ -537,8 +533,7 @@ namespace Garrino.Testing
                     versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         string exportVersionWebParse = versionWeb;
-                        exportVersionWebParse = VersionNumber(exportVersionWebParse).ToString();
-                        long exportVersionWebParseLong = Convert.ToInt64(exportVersionWebParse);
+                        long exportVersionWebParseLong = VersionNumber(exportVersionWebParse);
                         if(exportVersionLong < exportVersionWebParseLong) {
                             int i1 = checkedListBox1.Items.Add("Export: Local Version=" + exportVersion + " - Web Version=" + versionWeb);
                             checkedListBox1.SetItemChecked(i1, true);
@@ -551,8 +546,7 @@ namespace Garrino.Testing
                     versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         string importVersionWebParse = versionWeb;
-                        importVersionWebParse = VersionNumber(importVersionWebParse).ToString();
-                        long importVersionWebParseLong = Convert.ToInt64(importVersionWebParse);
+                        long importVersionWebParseLong = VersionNumber(importVersionWebParse);
                         if(importVersionLong < importVersionWebParseLong) {
                             int i1 = checkedListBox1.Items.Add("Import: Local Version=" + importVersion + " - Web Version=" + versionWeb);
                             checkedListBox1.SetItemChecked(i1, true);
