@@ -41,8 +41,8 @@ namespace Garrino.NavImportManager
 			}
 
 			string word;
-			string currentLine = "";
-			string currentCOBOLline = "";
+			string currentComment = "";
+			string currentCodeLine = "";
 			string skippedStr = "";
 			int BracketCounter = 0;
 			bool shortcomment = false;
@@ -50,7 +50,7 @@ namespace Garrino.NavImportManager
 			int linenum = 1;
 			int pos = 0;
 			int tabLen = 0;
-			int cobolTabLen = 0;
+			int baseTabLen = 0;
 			int spacesUsed = 0;
 			bool inSingleQuote = false;
 			
@@ -63,54 +63,54 @@ namespace Garrino.NavImportManager
 				if (newline)
 				{
                         for (int i = 0; i < skippedStr.Length && skippedStr[i] == ' '; i++)
-                            cobolTabLen++;
+                            baseTabLen++;
 					newline = false;
 				}
 
-				int onePos = skippedStr.IndexOf("\r\n");
+				int crlfPos = skippedStr.IndexOf("\r\n");
 				// Eine CALCode-Zeile zusammengesetzt
-				if ((onePos != -1) || (pos>=_rawCALcode.Length))
+				if ((crlfPos != -1) || (pos>=_rawCALcode.Length))
 				{
 					// Tabulatorlänge berechnen
-					tabLen = spacesUsed - cobolTabLen;
+					tabLen = spacesUsed - baseTabLen;
 					if (tabLen < 0) tabLen = 0;
 
-					if (onePos != -1) // Zeile beendet
+					if (crlfPos != -1) // Zeile beendet
 					{
                         if ( (BracketCounter>0) || shortcomment )
                         {
-							currentLine += skippedStr.Substring(0, onePos);
+							currentComment += skippedStr.Substring(0, crlfPos);
                             shortcomment = false;
                         }
 						else
 						{
-							currentCOBOLline += skippedStr.Substring(0, onePos);
+							currentCodeLine += skippedStr.Substring(0, crlfPos);
 						}
                     }
 					else // Noch nicht fertig
 					{
 						if ((BracketCounter > 0) || shortcomment)
 						{
-							currentLine += skippedStr + word;
+							currentComment += skippedStr + word;
 						}
 						else
 						{
-							currentCOBOLline += skippedStr + word;
+							currentCodeLine += skippedStr + word;
 						}
 					}
 
-					if(cobolTabLen>= currentCOBOLline.Length)
-						currentCOBOLline = "";
+					if(baseTabLen>= currentCodeLine.Length)
+						currentCodeLine = "";
 					else
-						currentCOBOLline = currentCOBOLline.Remove(0, cobolTabLen);
+						currentCodeLine = currentCodeLine.Remove(0, baseTabLen);
 
 
-					_codeLines.Add(new NavCALCodeLine(currentCOBOLline, linenum, currentLine.Trim(), tabLen));
+					_codeLines.Add(new NavCALCodeLine(currentCodeLine, linenum, currentComment.Trim(), tabLen));
 					
-					if (onePos != -1)
+					if (crlfPos != -1)
 					{
 						// Nächste Zeile Solange, bis es einen Wagenrücklauf gibt
-						currentLine = currentCOBOLline = "";
+						currentComment = currentCodeLine = "";
 						if (!shortcomment) 
 						{
 							for (int i = 0; i < skippedStr.Length; i++)
@@ -123,16 +123,16 @@ namespace Garrino.NavImportManager
 						}
 						else 
 						{
-							// bei Zeilenumbruch im COBOL Code Comment beenden
+							// bei Zeilenumbruch im C/AL Code Comment beenden
 							shortcomment = false;
 						}
 						
 						do
 						{
 							linenum++;
-							skippedStr = skippedStr.Remove(0, onePos + 2);
-							onePos = skippedStr.IndexOf("\r\n");
-						} while (onePos != -1);
+							skippedStr = skippedStr.Remove(0, crlfPos + 2);
+							crlfPos = skippedStr.IndexOf("\r\n");
+						} while (crlfPos != -1);
 						spacesUsed = 0;
 						for (int i = 0; i < skippedStr.Length && skippedStr[i] == ' '; i++)
 							spacesUsed++;
@@ -140,7 +140,7 @@ namespace Garrino.NavImportManager
 					}
 					else // falls Text so endete, sonst Schleife unendlich
 					{
-						currentLine = currentCOBOLline = "";
+						currentComment = currentCodeLine = "";
 						shortcomment = false;
 						break;
 					}
@@ -151,20 +151,20 @@ namespace Garrino.NavImportManager
                     if ( ( BracketCounter == 0 ) && ( shortcomment == false ) )
 					{
 						int posBrakOpen = skippedStr.IndexOf("{");
-                        int posLongCommStart = skippedStr.IndexOf("//");
+                        int posShortCommStart = skippedStr.IndexOf("//");
 						int posCommentBeg = -1;
 
-						if ((posLongCommStart== -1))
+						if ((posShortCommStart== -1))
 						{
 							posCommentBeg = posBrakOpen;
 						}
-                        else if ((posBrakOpen == -1) && (posLongCommStart != -1))
+                        else if ((posBrakOpen == -1) && (posShortCommStart != -1))
 						{
-							posCommentBeg = posLongCommStart;
+							posCommentBeg = posShortCommStart;
 						}
-                        else if ((posBrakOpen != -1) && (posLongCommStart != -1))
+                        else if ((posBrakOpen != -1) && (posShortCommStart != -1))
 						{
-							posCommentBeg = Math.Min(posBrakOpen, posLongCommStart);
+							posCommentBeg = Math.Min(posBrakOpen, posShortCommStart);
 						}
 
 						if (posCommentBeg != -1 )
@@ -173,37 +173,37 @@ namespace Garrino.NavImportManager
 							{
                             BracketCounter++;
                             }
-							else if (posCommentBeg == posLongCommStart)
+							else if (posCommentBeg == posShortCommStart)
 							{
                             shortcomment = true;
 							}
 							
-							currentCOBOLline += skippedStr.Substring(0, posCommentBeg);
+							currentCodeLine += skippedStr.Substring(0, posCommentBeg);
 							skippedStr = skippedStr.Remove(0, posCommentBeg);
-							currentLine = currentLine + skippedStr + word;
+							currentComment = currentComment + skippedStr + word;
 						}
 						else
 						{
-							currentCOBOLline = currentCOBOLline + skippedStr + word;
+							currentCodeLine = currentCodeLine + skippedStr + word;
 						}
 					}
 					else if( shortcomment == false )
 					{
 						int posBrakClose = skippedStr.IndexOf("}");
-                        int posLongCommStart = skippedStr.IndexOf("//");
+                        int posShortCommStart = skippedStr.IndexOf("//");
 						int posCommentEnd = -1;
 						
-						if ( (posBrakClose != -1) && (posLongCommStart == -1) )
+						if ( (posBrakClose != -1) && (posShortCommStart == -1) )
 						{
 							posCommentEnd = posBrakClose;
 						}
-                        else if ((posBrakClose == -1) && (posLongCommStart != -1))
+                        else if ((posBrakClose == -1) && (posShortCommStart != -1))
 						{
-							posCommentEnd = posLongCommStart;
+							posCommentEnd = posShortCommStart;
 						}
-                        else if ((posBrakClose != -1) && (posLongCommStart != -1))
+                        else if ((posBrakClose != -1) && (posShortCommStart != -1))
 						{
-							posCommentEnd = Math.Min(posBrakClose, posLongCommStart);
+							posCommentEnd = Math.Min(posBrakClose, posShortCommStart);
 						}
 					
 						if (posCommentEnd != -1)
@@ -217,34 +217,34 @@ namespace Garrino.NavImportManager
 							{
 								posOffset = 2;
 							}
-                            if (posLongCommStart >= 0)
+                            if (posShortCommStart >= 0)
                             {
 								shortcomment = true;
                             }
-                            if ((posBrakClose >= 0) && (posLongCommStart >= 0))
+                            if ((posBrakClose >= 0) && (posShortCommStart >= 0))
                             {
-                                currentLine = currentLine + skippedStr + word;
+                                currentComment = currentComment + skippedStr + word;
                             }
 							else
 							{
-								currentLine += skippedStr.Substring(0, (posCommentEnd + posOffset));
+								currentComment += skippedStr.Substring(0, (posCommentEnd + posOffset));
 								skippedStr = skippedStr.Remove(0, (posCommentEnd + posOffset));
-								currentCOBOLline = currentCOBOLline + skippedStr + word;
+								currentCodeLine = currentCodeLine + skippedStr + word;
 							}
 						}
 						else 
 						{
-							currentLine = currentLine + skippedStr + word;
+							currentComment = currentComment + skippedStr + word;
 						}
 					}
 					else 
 					{
-						currentLine = currentLine + skippedStr + word;
+						currentComment = currentComment + skippedStr + word;
 					}
 				}
 				else
 				{
-					currentCOBOLline = currentCOBOLline + skippedStr + word;
+					currentCodeLine = currentCodeLine + skippedStr + word;
 				}
 
 				// count Single Quotes
@@ -262,13 +262,13 @@ namespace Garrino.NavImportManager
 
 			} while (pos < _rawCALcode.Length);
 			
-			if (currentLine != "")
+			if (currentComment != "")
 			{
 				// Tabulatorlänge berechnen
-				tabLen = spacesUsed - cobolTabLen;
+				tabLen = spacesUsed - baseTabLen;
 				if (tabLen < 0) tabLen = 0;
 
-				_codeLines.Add(new NavCALCodeLine(currentCOBOLline, linenum, currentLine.Trim(), tabLen));
+				_codeLines.Add(new NavCALCodeLine(currentCodeLine, linenum, currentComment.Trim(), tabLen));
 			}
 		}
 
