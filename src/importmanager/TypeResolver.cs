@@ -42,7 +42,7 @@ namespace Garrino.NavImportManager
                     typeStr += ch;
             }
 
-            for (int i = 1; i < 18; i++)
+            for (int i = 1; i < (int)TableFieldType.ENDDEF; i++)
             {
                 TableFieldType fieldType = (TableFieldType)i;
                 if (typeStr == fieldType.ToString())
@@ -58,7 +58,7 @@ namespace Garrino.NavImportManager
 
         public static FormControlType ImportedStringToControlType(string Expression)
         {
-            for (int i = 1; i < 21; i++)
+            for (int i = 1; i < (int)FormControlType.ENDDEF; i++)
             {
                 FormControlType controlType = (FormControlType)i;
                 if (Expression == controlType.ToString())
@@ -70,7 +70,7 @@ namespace Garrino.NavImportManager
 
         public static ElementTagType ImportedStringToElementTagType(string Expression)
         {
-            for (int i = 1; i < 3; i++)
+            for (int i = 1; i < (int)ElementTagType.ENDDEF; i++)
             {
                 ElementTagType tagType = (ElementTagType)i;
                 if (Expression == tagType.ToString())
@@ -82,7 +82,7 @@ namespace Garrino.NavImportManager
 
         public static ElementSourceType ImportedStringToElementSourceType(string Expression)
         {
-            for (int i = 1; i < 4; i++)
+            for (int i = 1; i < (int)ElementSourceType.ENDDEF; i++)
             {
                 ElementSourceType sourceType = (ElementSourceType)i;
                 if (Expression == sourceType.ToString())
@@ -97,7 +97,7 @@ namespace Garrino.NavImportManager
             if (Expression.Trim() == "")
                 return MenuSuiteItemType.NONE;
 
-            for (int i = 1; i < 6; i++)
+            for (int i = 1; i < (int)MenuSuiteItemType.ENDDEF; i++)
             {
                 MenuSuiteItemType itemType = (MenuSuiteItemType)i;
                 if (Expression == itemType.ToString())
@@ -127,7 +127,7 @@ namespace Garrino.NavImportManager
             else
                 typeStr = Expression;
 
-            for (int i = 1; i < 39; i++)
+            for (int i = 1; i < (int)VariableDataType.ENDDEF; i++)
             {
                 VariableDataType dataType = (VariableDataType)i;
                 if (typeStr == dataType.ToString())
@@ -143,7 +143,7 @@ namespace Garrino.NavImportManager
 
         public static ActionType ImportedStringToActionType(string Expression)
         {
-            for (int i = 1; i < 5; i++)
+            for (int i = 1; i < (int)ActionType.ENDDEF; i++)
             {
                 ActionType actionType = (ActionType)i;
                 if (Expression == actionType.ToString())
