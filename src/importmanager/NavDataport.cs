@@ -50,14 +50,14 @@ namespace Garrino.NavImportManager
 		/// <returns>Retrieves 0 or more NavDataItem objects in an array</returns>
 		public ArrayList GetDataItems()
 		{
-			ArrayList arrActions = new ArrayList();
+			ArrayList arrDataItems = new ArrayList();
 			foreach( DataRow r in objBaseDS.dataitem.Rows )
 			{
 				int dataitemno = (int)r[ "dataitemno" ];
 				NavDataItem dataitem = new NavDataItem( this, dataitemno );
-				arrActions.Add( dataitem );
+				arrDataItems.Add( dataitem );
 			}
-			return arrActions;
+			return arrDataItems;
 		}
 
 		/// <summary>

@@ -134,12 +134,12 @@ namespace Garrino.NavImportManager
 					DataRow MyRow = objBaseDS.functions.NewRow();
 					MyRow[ objBaseDS.functions.scopeColumn ] = (int)NavObjScope.XMLEventCode;
 
-					string FoldChan = NavObjScope.XMLEventCode.ToString();
-					FoldChan += "::";
-					FoldChan += strNo; // element NodeNo from element table
-					FoldChan += "::";
-					FoldChan += strName; // event name
-					MyRow[ objBaseDS.functions.scopekeyColumn ] = FoldChan.ToUpper();
+					string strScopeKey = NavObjScope.XMLEventCode.ToString();
+					strScopeKey += "::";
+					strScopeKey += strNo; // element NodeNo from element table
+					strScopeKey += "::";
+					strScopeKey += strName; // event name
+					MyRow[ objBaseDS.functions.scopekeyColumn ] = strScopeKey.ToUpper();
 					MyRow[ objBaseDS.functions.idColumn ] = strNo; // element ID
 					MyRow[ objBaseDS.functions.typeColumn ] = (int)NavObjectFunctionType.XMLEvent;
 					MyRow[ objBaseDS.functions.nameColumn ] = strName;
