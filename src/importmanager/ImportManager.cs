@@ -137,18 +137,15 @@ namespace Garrino.NavImportManager
 
         private string ToAnsi(string str)
         {
-            string strRes = str;
-
             byte[] ansiBytes = Encoding.Default.GetBytes(str);
             Encoding ansi = Encoding.GetEncoding(437);
-            strRes = ansi.GetString(ansiBytes);
-            return strRes;
+            return ansi.GetString(ansiBytes);
         }
 
 
 
 
-        // Filter index type int must be compatible to FilterTypes-enumeration
+        // Filter index type int must be compatible to the NavObjectType flags
         public void SetObjectTypeFilter(int types)
         {
             objtypfilter = types;
@@ -362,9 +359,7 @@ namespace Garrino.NavImportManager
                                     #region Background worker progress-report
                                     if (backgroundWorker != null)
                                     {
-                                        ObjectCountInfo objctpara;
-                                        objctpara = objcount.Clone() as ObjectCountInfo;
-                                        backgroundWorker.ReportProgress(objectcount + 1, objctpara);
+                                        backgroundWorker.ReportProgress(objectcount + 1, objcount.Clone());
                                     }
                                     #endregion
 

@@ -47,11 +47,9 @@ namespace Garrino.NavImportManager
 
     private string ToAnsi(string str)
     {
-      string retval = str;
       byte[] OEMBytes = Encoding.Default.GetBytes(str);
       Encoding OEM_CP437 = Encoding.GetEncoding(437);
-      retval = OEM_CP437.GetString(OEMBytes);
-      return retval;
+      return OEM_CP437.GetString(OEMBytes);
     }
 
     protected string GetNextWord(System.IO.StreamReader sr, string whitespaces, ref string skippedstr)
@@ -346,17 +344,17 @@ namespace Garrino.NavImportManager
     protected string ReadProperties(NavObjScope scope, System.IO.StreamReader sr, System.Data.DataTable proptab, int initbracketcount, string scopeexpr, int controlno, bool do_overread)
     {
       string str;
-      string valstr = "";
+      string propname = "";
       string skippedstr = "";
       string propScopeExpr = "";
-      bool VarNextOne = false;
+      bool procedureFound = false;
       int index = 0;
       int bracketcount = initbracketcount;
 
       while (sr.Peek() >= 0)
       {
         str = GetNextWord(sr, " =\r\n", ref skippedstr);
-        if ((str == "}") && (skippedstr.Trim() == "=")) valstr = "";
+        if ((str == "}") && (skippedstr.Trim() == "=")) propname = "";
 
         if (str == "{")
         {
@@ -368,7 +366,7 @@ namespace Garrino.NavImportManager
         }
         else if (skippedstr.IndexOf('=') != -1)
         {
-          if (valstr.Trim() == "ID")
+          if (propname.Trim() == "ID")
           {
             propScopeExpr = str;
             int p = propScopeExpr.IndexOf(';');
@@ -380,7 +378,7 @@ namespace Garrino.NavImportManager
           }
           if (str == "VAR")
           {
-            VarNextOne = false;
+            procedureFound = false;
             string psExpr = scopeexpr;
             int innerControlNo = 0;
             if (propScopeExpr != "")
@@ -391,9 +389,9 @@ namespace Garrino.NavImportManager
             }
             int controlnumber = controlno;
             if (scopeexpr != "") controlnumber = 0;
-            ReadVariables(NavObjScope.TriggerVars, sr, ref skippedstr, controlnumber, valstr, NavObjectFunctionType.Trigger, innerControlNo, psExpr, ref VarNextOne);
+            ReadVariables(NavObjScope.TriggerVars, sr, ref skippedstr, controlnumber, propname, NavObjectFunctionType.Trigger, innerControlNo, psExpr, ref procedureFound);
           }
-          if ((str == "BEGIN") || VarNextOne)
+          if ((str == "BEGIN") || procedureFound)
           {
             string psExpr = scopeexpr;
             if (propScopeExpr != "")
@@ -404,24 +402,24 @@ namespace Garrino.NavImportManager
             int controlnumber = controlno;
             if (scopeexpr != "") controlnumber = 0;
             int endCount = 0;
-            skippedstr = ReadFunctionCode(NavObjScope.TriggerCode, sr, skippedstr, controlnumber, valstr, NavObjectFunctionType.Trigger, psExpr, endCount);
-            VarNextOne = false;
-            valstr = "";
+            skippedstr = ReadFunctionCode(NavObjScope.TriggerCode, sr, skippedstr, controlnumber, propname, NavObjectFunctionType.Trigger, psExpr, endCount);
+            procedureFound = false;
+            propname = "";
           }
-          else if((str == "MENUITEMS") && (valstr == "Menu"))
+          else if((str == "MENUITEMS") && (propname == "Menu"))
           {
             this.ReadProperties(NavObjScope.MenuControls, sr, objBaseDS.properties, bracketcount, scopeexpr, controlno, false);
             skippedstr = "}";
-            valstr = "";
+            propname = "";
           }
-          else if ((str == "ACTIONS") && (valstr == "ActionList"))
+          else if ((str == "ACTIONS") && (propname == "ActionList"))
           {
             skippedstr = this.ReadActions(NavObjScope.Actions, sr, skippedstr);
-            valstr = "";
+            propname = "";
           }
           else
           {
-            if (valstr.Trim() != "")
+            if (propname.Trim() != "")
             {
               // Insert Property to table
               DataRow row = this.objBaseDS.properties.NewRow();
@@ -430,7 +428,7 @@ namespace Garrino.NavImportManager
               if (scopeexpr != "") ScopeKey += "::" + scopeexpr;
               if (propScopeExpr != "") ScopeKey += "::" + propScopeExpr;
               row[this.objBaseDS.properties.scopekeyColumn] = ScopeKey.ToUpper();
-              row[this.objBaseDS.properties.nameColumn] = (string)valstr.Trim();
+              row[this.objBaseDS.properties.nameColumn] = propname.Trim();
               if ((str.IndexOf(";") == -1) || ((str != "") && (str[0] == '[') && (str.IndexOf("]") == -1)))
               {
                 string tmpstr = "";
@@ -453,7 +451,7 @@ namespace Garrino.NavImportManager
                   }
                   else
                   {
-                    valstr = str;
+                    propname = str;
                     valueEnded = true;
                     break;
                   }
@@ -463,7 +461,7 @@ namespace Garrino.NavImportManager
                 if (!valueEnded)
                 {
                   skippedstr = "}";
-                  valstr = "";
+                  propname = "";
                 }
                 row[this.objBaseDS.properties.valueColumn] = tmpstr;
               }
@@ -473,8 +471,8 @@ namespace Garrino.NavImportManager
                 {
                   str = str.Remove(str.Length - 1, 1).Trim();
                 }
-                row[this.objBaseDS.properties.valueColumn] = (string)str;
-                valstr = "";
+                row[this.objBaseDS.properties.valueColumn] = str;
+                propname = "";
               }
               if(scope == NavObjScope.MenuControls)
                 row[this.objBaseDS.properties.indexColumn] = index;
@@ -485,7 +483,7 @@ namespace Garrino.NavImportManager
             }
             else
             {
-              valstr = str;
+              propname = str;
             }
           }
           bracketcount -= CountChars(skippedstr, '}');
@@ -494,9 +492,9 @@ namespace Garrino.NavImportManager
         {
           for (int i = 0; (i < skippedstr.Length) && (skippedstr[i] == ' '); i++)
           {
-            valstr = valstr + " ";
+            propname = propname + " ";
           }
-          valstr = valstr + str;
+          propname = propname + str;
         }
         if (bracketcount == 1) propScopeExpr = "";
         if ((skippedstr.Trim() == "=") || (str == "}"))
@@ -534,17 +532,16 @@ namespace Garrino.NavImportManager
           int actionID = 0;
           DataRow dr = this.objBaseDS.actions.NewRow();
           str = ReadUntil(sr, ";", ref endchar);
-          dr[this.objBaseDS.actions.idColumn] = (string)str.Trim();
+          dr[this.objBaseDS.actions.idColumn] = str.Trim();
           actionID = Convert.ToInt32(str);
           str = this.ReadUntil(sr, ";", ref endchar);
-          if (str.Trim().Length > 0) { dr[this.objBaseDS.actions.indentationColumn] = (string)str.Trim(); } else { dr[this.objBaseDS.actions.indentationColumn] = 0; }
+          if (str.Trim().Length > 0) { dr[this.objBaseDS.actions.indentationColumn] = str.Trim(); } else { dr[this.objBaseDS.actions.indentationColumn] = 0; }
           str = this.ReadUntil(sr, ";}", ref endchar);
-          dr[this.objBaseDS.actions.typeColumn] = (string)str.Trim();
+          dr[this.objBaseDS.actions.typeColumn] = str.Trim();
           this.objBaseDS.actions.Rows.Add(dr);
           if (endchar == ';')
           {
-            string scopeexpr = "";
-            scopeexpr += dr[this.objBaseDS.actions.idColumn].ToString();
+            string scopeexpr = dr[this.objBaseDS.actions.idColumn].ToString();
             skippedstr = this.ReadProperties(NavObjScope.ActionProperties, sr, objBaseDS.properties, 1, scopeexpr, actionID, false);
             bracketcount--;
           }
@@ -604,13 +601,13 @@ namespace Garrino.NavImportManager
         {
           emptyfirstlines = (CountLF(skippedstr) > 1);
           first_write_line = false;
-          string retval = "";
+          string indentSpaces = "";
           for (int i = skippedstr.Length - 1; (i >= 0) && (skippedstr[i] == ' '); i--)
           {
             indentation++;
-            retval += " ";
+            indentSpaces += " ";
           }
-          skippedstr = retval;
+          skippedstr = indentSpaces;
         }
         if (!first_write_line && (skippedstr.IndexOf("\r\n") != -1) && !str.StartsWith("END;"))
         {
@@ -684,14 +681,14 @@ namespace Garrino.NavImportManager
       DataRow row = this.objBaseDS.functions.NewRow();
       row[this.objBaseDS.functions.scopeColumn] = (int)scope;
       string ScopeKey = (scope).ToString();
-      if (funcID > 0) ScopeKey += "::" + Convert.ToInt32(funcID);
+      if (funcID > 0) ScopeKey += "::" + funcID;
       if (scopeexpr != "") ScopeKey += "::" + scopeexpr;
       ScopeKey = ScopeKey + "::" + funcname.Trim();
       row[this.objBaseDS.functions.scopekeyColumn] = ScopeKey.ToUpper();
       row[this.objBaseDS.functions.idColumn] = funcID;
       row[this.objBaseDS.functions.typeColumn] = (int)functype;
-      row[this.objBaseDS.functions.nameColumn] = (string)funcname.Trim();
-      row[this.objBaseDS.functions.codeColumn] = (string)complete_str;
+      row[this.objBaseDS.functions.nameColumn] = funcname.Trim();
+      row[this.objBaseDS.functions.codeColumn] = complete_str;
       int emptylineflags = 0;
       if (emptyfirstlines) emptylineflags += 1;
       if (emptyendlines) emptylineflags += 2;
@@ -758,7 +755,7 @@ namespace Garrino.NavImportManager
         }
         else
         {
-          str += (string)ReadUntil(sr, ":", ref endchar);
+          str += ReadUntil(sr, ":", ref endchar);
           string part = "";
           int p = str.IndexOf("@");
           if (p != -1)
@@ -769,11 +766,11 @@ namespace Garrino.NavImportManager
           {
             part = str;
           }
-          row[this.objBaseDS.variables.nameColumn] = (string)part.Trim();
+          row[this.objBaseDS.variables.nameColumn] = part.Trim();
           if (p != -1)
           {
             part = str.Substring(str.IndexOf("@") + 1);
-            row[this.objBaseDS.variables.idColumn] = (string)part.Trim();
+            row[this.objBaseDS.variables.idColumn] = part.Trim();
           }
           else
           {
@@ -804,13 +801,13 @@ namespace Garrino.NavImportManager
                   duplchar = false;
                 }
               }
-              str += (string)tcstr;
+              str += tcstr;
 
             }
           }
           else
           {
-            str += (string)this.ReadUntil(sr, "\r\n", ref endchar);
+            str += this.ReadUntil(sr, "\r\n", ref endchar);
           }
           if (str.Length > 0 && str[str.Length - 1] == ';')
           {
@@ -818,7 +815,7 @@ namespace Garrino.NavImportManager
           }
           else
           {
-            row[this.objBaseDS.variables.typeColumn] = (string)str;
+            row[this.objBaseDS.variables.typeColumn] = str;
           }
           this.objBaseDS.variables.Rows.Add(row);
           this.SkipChars(sr, " \r\n");
@@ -855,8 +852,8 @@ namespace Garrino.NavImportManager
 
         if ((str.Trim() == "BEGIN") && (str.Trim() == laststr.Trim()))
         {
-          int funcID = 0;
-          skippedchars = this.ReadFunctionCode(NavObjScope.GlobalCode, sr, skippedchars, -1, "Documentation", NavObjectFunctionType.Documentation, "", funcID);
+          int endCount = 0;
+          skippedchars = this.ReadFunctionCode(NavObjScope.GlobalCode, sr, skippedchars, -1, "Documentation", NavObjectFunctionType.Documentation, "", endCount);
         }
         else if ((str.Trim() == "VAR") && (laststr == "{")) // global var
         {
@@ -911,7 +908,7 @@ namespace Garrino.NavImportManager
 
               if (endchar == ';') // empty var declaration
               {
-                row[this.objBaseDS.variables.nameColumn] = (string)str.Trim();
+                row[this.objBaseDS.variables.nameColumn] = str.Trim();
                 row[this.objBaseDS.variables.typeColumn] = "INVALID";
                 row[this.objBaseDS.variables.idColumn] = -1;
                 this.objBaseDS.variables.Rows.Add(row);
@@ -938,16 +935,16 @@ namespace Garrino.NavImportManager
               }
               if ((str != "") && (str[0] == '('))
               {
-                row[this.objBaseDS.variables.nameColumn] = (string)str.Remove(0, 1).Trim();
+                row[this.objBaseDS.variables.nameColumn] = str.Remove(0, 1).Trim();
               }
               else
               {
-                row[this.objBaseDS.variables.nameColumn] = (string)str.Trim();
+                row[this.objBaseDS.variables.nameColumn] = str.Trim();
               }
               if (!auto_select)
               {
                 str = this.GetNextWord(sr, " @():;\r\n", ref skippedchars); // @
-                row[this.objBaseDS.variables.idColumn] = (string)str.Trim();
+                row[this.objBaseDS.variables.idColumn] = str.Trim();
               }
               str = "";
               string tmpstr;
@@ -969,16 +966,16 @@ namespace Garrino.NavImportManager
               }
               if (is_var)
               {
-                row[this.objBaseDS.variables.typeColumn] = (string)("VAR " + str);
+                row[this.objBaseDS.variables.typeColumn] = "VAR " + str;
               }
               else
                 if (is_temporary)
                 {
-                  row[this.objBaseDS.variables.typeColumn] = (string)("TEMPORARY " + str);
+                  row[this.objBaseDS.variables.typeColumn] = "TEMPORARY " + str;
                 }
                 else
                 {
-                  row[this.objBaseDS.variables.typeColumn] = (string)str;
+                  row[this.objBaseDS.variables.typeColumn] = str;
                 }
 
               this.objBaseDS.variables.Rows.Add(row);
@@ -1022,18 +1019,18 @@ namespace Garrino.NavImportManager
               if (at_pos != -1)
               {
                 string part = returnfunc.Substring(0, at_pos);
-                row[this.objBaseDS.variables.nameColumn] = (string)part.Trim();
+                row[this.objBaseDS.variables.nameColumn] = part.Trim();
                 part = returnfunc.Substring(at_pos + 1);
-                row[this.objBaseDS.variables.idColumn] = (string)part.Trim();
+                row[this.objBaseDS.variables.idColumn] = part.Trim();
               }
               else
               {
-                row[this.objBaseDS.variables.nameColumn] = (string)returnfunc;
+                row[this.objBaseDS.variables.nameColumn] = returnfunc;
               }
 
             }
             str = this.ReadUntil(sr, ";\n", ref endchar).Trim(); // type
-            row[this.objBaseDS.variables.typeColumn] = (string)str;
+            row[this.objBaseDS.variables.typeColumn] = str;
             this.objBaseDS.variables.Rows.Add(row);
             str = this.GetNextWord(sr, " ;\r\n", ref skippedchars); // VAR?
           }
@@ -1153,9 +1150,7 @@ namespace Garrino.NavImportManager
 
     public virtual int TestYesNoPropertyValues(string yesValue, string noValue)
     {
-      ObjBase.propertiesDataTable tablePropertie = this.objBaseDS.properties;
-      DataRow[] rows;
-      rows = tablePropertie.Select(this.objBaseDS.properties.valueColumn.ToString() + " = '" + EscapeFilterValue(yesValue) + "' or " +
+      DataRow[] rows = this.objBaseDS.properties.Select(this.objBaseDS.properties.valueColumn.ToString() + " = '" + EscapeFilterValue(yesValue) + "' or " +
           this.objBaseDS.properties.valueColumn.ToString() + " = '" + EscapeFilterValue(noValue) + "'");
 
       return (rows.Length);
