@@ -367,7 +367,7 @@ namespace Garrino.Testing
 			log  = new Log(textBox1, textBox2);
 			resultDataSet = new resultDS();			
 			propertyDataSet = new DataSet("Props");
-			checker = new Checker((System.Data.DataSet)resultDataSet, log);
+			checker = new Checker(resultDataSet, log);
 			export = new Export(log);
 			
 			importManager = new ImportManager(log);
@@ -392,10 +392,10 @@ namespace Garrino.Testing
 			helpProvider1.HelpNamespace = helpPath;
 
 			const string pathVar = "Path";
-			string pathVarName = Environment.GetEnvironmentVariable(pathVar);
+			string pathValue = Environment.GetEnvironmentVariable(pathVar);
 			Environment.CurrentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
-			pathVarName += (";" + Path.GetDirectoryName(Application.ExecutablePath));
-			Environment.SetEnvironmentVariable(pathVar, pathVarName);
+			pathValue += (";" + Path.GetDirectoryName(Application.ExecutablePath));
+			Environment.SetEnvironmentVariable(pathVar, pathValue);
 
 			string fullWrapperPath = Path.GetFullPath("DAWrapper.dll");
 			IntPtr handle = LoadLibrary(fullWrapperPath);
@@ -563,32 +563,32 @@ namespace Garrino.Testing
 			if (rView == null)
 				return;
 
-			string strType = (string)rView.Row["Type"];
-			Props.Rows.Add("Type", strType.Trim());
+			string strValue = (string)rView.Row["Type"];
+			Props.Rows.Add("Type", strValue.Trim());
 
 			if (rView.Row["ID"] == System.DBNull.Value)
-				strType = "";
+				strValue = "";
 			else
-				strType = rView.Row["ID"].ToString();
-			Props.Rows.Add("ID", strType.Trim());
+				strValue = rView.Row["ID"].ToString();
+			Props.Rows.Add("ID", strValue.Trim());
 
-			strType = (string)rView.Row["Area"];
-			Props.Rows.Add("Area", strType.Trim());
+			strValue = (string)rView.Row["Area"];
+			Props.Rows.Add("Area", strValue.Trim());
 
-			strType = (string)rView.Row["Text"];
-			Props.Rows.Add("Text", strType.Trim());
+			strValue = (string)rView.Row["Text"];
+			Props.Rows.Add("Text", strValue.Trim());
 
-			strType = (string)rView.Row["ObjectType"];
-			Props.Rows.Add("Object Type", strType.Trim());
+			strValue = (string)rView.Row["ObjectType"];
+			Props.Rows.Add("Object Type", strValue.Trim());
 
 			if (rView.Row["ObjectID"] == System.DBNull.Value)
-				strType = "";
+				strValue = "";
 			else
-				strType = rView.Row["ObjectID"].ToString();
-			Props.Rows.Add("Object ID", strType.Trim());
+				strValue = rView.Row["ObjectID"].ToString();
+			Props.Rows.Add("Object ID", strValue.Trim());
 
-			strType = (string)rView.Row["ObjectName"];
-			Props.Rows.Add("Object Name", strType.Trim());
+			strValue = (string)rView.Row["ObjectName"];
+			Props.Rows.Add("Object Name", strValue.Trim());
 
 			int resultid = (int)rView.Row["ResultID"];
 
@@ -707,7 +707,7 @@ namespace Garrino.Testing
 				{
 					checker.BreakByUser = false;
 					backgroundWorker1 = new BackgroundWorker();
-					backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWorkerEnevthandler);                                            
+					backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);                                            
 					backgroundWorker1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker1_RunWorkerCompleted ); 
 					backgroundWorker1.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker1_ProgressChanged );
 					backgroundWorker1.WorkerSupportsCancellation = true;
@@ -795,7 +795,7 @@ namespace Garrino.Testing
 					checker.BreakByUser = false;
 					Enabled = false;
 					backgroundWorker1 = new BackgroundWorker();
-					backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWorkerEnevthandler);                                            
+					backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);                                            
 					backgroundWorker1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker1_RunWorkerCompleted ); 
 					backgroundWorker1.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker1_ProgressChanged );
 					backgroundWorker1.WorkerSupportsCancellation = true;
@@ -818,7 +818,7 @@ namespace Garrino.Testing
 			}
 		}
 
-		public void backgroundWorker1_DoWorkerEnevthandler(object sender, DoWorkEventArgs e) 
+		public void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e) 
 		{
 			importManager.Start(e.Argument.ToString(), backgroundWorker1);
 		}
@@ -1140,7 +1140,7 @@ namespace Garrino.Testing
 				{
 					checker.BreakByUser = false;
 					backgroundWorker1 = new BackgroundWorker();
-					backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWorkerEnevthandler);                                            
+					backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);                                            
 					backgroundWorker1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker1_RunWorkerCompleted ); 
 					backgroundWorker1.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker1_ProgressChanged );
 					backgroundWorker1.WorkerSupportsCancellation = true;
@@ -1202,8 +1202,7 @@ namespace Garrino.Testing
 				gridView1.SelectRow(gridView1.TopRowIndex);
 				gridView1.FocusedRowHandle = gridView1.TopRowIndex;
 
-				int dataRows = 0;
-				dataRows = gridView1.DataRowCount;
+				int dataRows = gridView1.DataRowCount;
 				if (gridView1.FilteredColumnsCount > 0)
 					OptionPanel.Text = "Filter Active (" + dataRows + " Results)";
 				else
@@ -1331,8 +1330,7 @@ namespace Garrino.Testing
 
 		private void gridView1_ColumnFilterChanged(object sender, EventArgs e)
 		{
-			int dataRows = 0;
-			dataRows = gridView1.DataRowCount;
+			int dataRows = gridView1.DataRowCount;
 				
 			if (gridView1.FilteredColumnsCount > 0)
 				OptionPanel.Text = "Filter Active (" + dataRows + " Results)";
@@ -1403,8 +1401,7 @@ namespace Garrino.Testing
 		{
 			UpdateDetailsGrid(gridView1.FocusedRowHandle);
 
-			int dataRows = 0;
-			dataRows = gridView1.DataRowCount;
+			int dataRows = gridView1.DataRowCount;
 				
 			if (gridView1.FilteredColumnsCount > 0)
 				OptionPanel.Text = "Filter Active (" + dataRows + " Results)";
@@ -1424,14 +1421,14 @@ namespace Garrino.Testing
 
 		private void gridView1_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			GridView vie = sender as GridView;
-			if (prevColumn != vie.FocusedColumn || prevRow != vie.FocusedRowHandle)
+			GridView view = sender as GridView;
+			if (prevColumn != view.FocusedColumn || prevRow != view.FocusedRowHandle)
 			{
-				if (vie.FocusedColumn.FieldName != "Active")
+				if (view.FocusedColumn.FieldName != "Active")
 					e.Cancel = true;
 			}
-			prevColumn = vie.FocusedColumn;
-			prevRow = vie.FocusedRowHandle;
+			prevColumn = view.FocusedColumn;
+			prevRow = view.FocusedRowHandle;
 		}
 
 		private void gridView2_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
@@ -1441,14 +1438,14 @@ namespace Garrino.Testing
 
 		private void gridView2_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			GridView vie = sender as GridView;
-			if (prevColumn2 != vie.FocusedColumn || prevRow2 != vie.FocusedRowHandle)
+			GridView view = sender as GridView;
+			if (prevColumn2 != view.FocusedColumn || prevRow2 != view.FocusedRowHandle)
 			{
 				//do not enter editmode in property grid
 				e.Cancel = true;
 			}
-			prevColumn2 = vie.FocusedColumn;
-			prevRow2 = vie.FocusedRowHandle;
+			prevColumn2 = view.FocusedColumn;
+			prevRow2 = view.FocusedRowHandle;
 		}
 
 		
@@ -1486,7 +1483,7 @@ namespace Garrino.Testing
 		{
 			if(toolBar1.InvokeRequired)
 			{
-				toolBar1.Invoke(new AddMessageDelegate(AddMessage), new Object[] {new String(s.ToCharArray())});
+				toolBar1.Invoke(new AddMessageDelegate(AddMessage), new Object[] {s});
 			}
 			else
 			{
