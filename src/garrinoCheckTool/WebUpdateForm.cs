@@ -397,9 +397,8 @@ namespace Garrino.Testing
                         int i1 = part.IndexOf(s1);
                         if(i1!=-1) {
                             checkerVersion = part.Substring(i1+s1.Length);
-                            string checkerVersionParse = checkerVersion;
                             try {
-                                checkerVersionLong = VersionNumber(checkerVersionParse);
+                                checkerVersionLong = VersionNumber(checkerVersion);
                             } catch(Exception) {
                                 checkerVersionLong = 0;
                             }
@@ -413,9 +412,8 @@ namespace Garrino.Testing
                         int i1 = part.IndexOf(s1);
                         if(i1!=-1) {
                             exportVersion = part.Substring(i1+s1.Length);
-                            string exportVersionParse = exportVersion;
                             try {
-                                exportVersionLong = VersionNumber(exportVersionParse);
+                                exportVersionLong = VersionNumber(exportVersion);
                             } catch(Exception) {
                                 exportVersionLong = 0;
                             }
@@ -429,9 +427,8 @@ namespace Garrino.Testing
                         int i1 = part.IndexOf(s1);
                         if(i1!=-1) {
                             importVersion = part.Substring(i1+s1.Length);
-                            string importVersionParse = importVersion;
                             try {
-                                importVersionLong = VersionNumber(importVersionParse);
+                                importVersionLong = VersionNumber(importVersion);
                             } catch(Exception) {
                                 importVersionLong = 0;
                             }
@@ -446,16 +443,6 @@ namespace Garrino.Testing
             string programPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + Garrino.Testing.MainForm1.HELPFILENAME;
             if(System.IO.File.Exists(programPath)) {
                 DateTime lastwrite = System.IO.File.GetLastWriteTime(programPath);
-                string year = "";
-                year += lastwrite.Year.ToString();
-                if(lastwrite.Month < 10) {
-                    year += "0";
-                }
-                year += lastwrite.Month.ToString();
-                if(lastwrite.Day < 10) {
-                    year += "0";
-                }
-                year += lastwrite.Day.ToString();
                 helpVersion = lastwrite.Date.ToShortDateString();
                 try {
                     helpVersionFile = lastwrite;
@@ -467,16 +454,6 @@ namespace Garrino.Testing
             programPath = System.Windows.Forms.Application.ExecutablePath.Substring(0, i) + Path.DirectorySeparatorChar + Path.Combine("Languages", "ENU", "errorlist.xml");
             if(System.IO.File.Exists(programPath)) {
                 DateTime lastwrite = System.IO.File.GetLastWriteTime(programPath);
-                string year = "";
-                year += lastwrite.Year.ToString();
-                if(lastwrite.Month < 10) {
-                    year += "0";
-                }
-                year += lastwrite.Month.ToString();
-                if(lastwrite.Day < 10) {
-                    year += "0";
-                }
-                year += lastwrite.Day.ToString();
                 errorlistVersion = lastwrite.Date.ToShortDateString();
                 try {
                     errorlistVersionFile = lastwrite;
@@ -516,12 +493,9 @@ namespace Garrino.Testing
 
                 node = root.SelectSingleNode("checker");
                 if(node!=null) {
-                    string versionWeb = "";
-                    versionWeb = node.InnerText;
+                    string versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
-                        string checkerVersionWebParse = versionWeb;
-                        long checkerVersionWebParseLong = VersionNumber(checkerVersionWebParse);
-                        if(checkerVersionLong < checkerVersionWebParseLong) {
+                        if(checkerVersionLong < VersionNumber(versionWeb)) {
                             int i1 = checkedListBox1.Items.Add("Checker: Local Version=" + checkerVersion + " - Web Version=" + versionWeb);
                             checkedListBox1.SetItemChecked(i1, true);
                         }
@@ -529,12 +503,9 @@ namespace Garrino.Testing
                 }
                 node = root.SelectSingleNode("export");
                 if(node!=null) {
-                    string versionWeb = "";
-                    versionWeb = node.InnerText;
+                    string versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
-                        string exportVersionWebParse = versionWeb;
-                        long exportVersionWebParseLong = VersionNumber(exportVersionWebParse);
-                        if(exportVersionLong < exportVersionWebParseLong) {
+                        if(exportVersionLong < VersionNumber(versionWeb)) {
                             int i1 = checkedListBox1.Items.Add("Export: Local Version=" + exportVersion + " - Web Version=" + versionWeb);
                             checkedListBox1.SetItemChecked(i1, true);
                         }
@@ -542,12 +513,9 @@ namespace Garrino.Testing
                 }
                 node = root.SelectSingleNode("import");
                 if(node!=null) {
-                    string versionWeb = "";
-                    versionWeb = node.InnerText;
+                    string versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
-                        string importVersionWebParse = versionWeb;
-                        long importVersionWebParseLong = VersionNumber(importVersionWebParse);
-                        if(importVersionLong < importVersionWebParseLong) {
+                        if(importVersionLong < VersionNumber(versionWeb)) {
                             int i1 = checkedListBox1.Items.Add("Import: Local Version=" + importVersion + " - Web Version=" + versionWeb);
                             checkedListBox1.SetItemChecked(i1, true);
                         }
@@ -555,8 +523,7 @@ namespace Garrino.Testing
                 }
                 node = root.SelectSingleNode("help");
                 if(node!=null) {
-                    string versionWeb = "";
-                    versionWeb = node.InnerText;
+                    string versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         savedHelpCreationDate = versionWeb;
                         DateTime helpVersionWeb = DateTime.MinValue;
@@ -572,8 +539,7 @@ namespace Garrino.Testing
                 }
                 node = root.SelectSingleNode("errorlist");
                 if(node!=null) {
-                    string versionWeb = "";
-                    versionWeb = node.InnerText;
+                    string versionWeb = node.InnerText;
                     if(versionWeb.Length > 0) {
                         savedLanguagePackCreationDate = versionWeb;
                         DateTime errorlistVersionWeb = DateTime.MinValue;
