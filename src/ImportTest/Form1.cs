@@ -860,24 +860,24 @@ namespace Garrino.Testing
 			// ######## Global Properties #######################
 			txtBox.Text+="\r\nGlobal Properties test\r\n";
             string pVal="";
-			if (((NavObject)tbl).GetPropertyValue("Version List",ref pVal))
+			if (tbl.GetPropertyValue("Version List",ref pVal))
                 { txtBox.Text+="\r\nVersion List="+pVal; }
 			else { txtBox.Text+="\r\nVersion List value not found"; }
-			if (((NavObject)tbl).GetPropertyValue("DataCaptionFields",ref pVal))
+			if (tbl.GetPropertyValue("DataCaptionFields",ref pVal))
                 { txtBox.Text+="\r\nDataCaptionFields="+pVal;}
 			else { txtBox.Text+="\r\nDataCaptionFields value not found"; }
-			if (((NavObject)tbl).GetPropertyValue("Vroom",ref pVal))
+			if (tbl.GetPropertyValue("Vroom",ref pVal))
                 { txtBox.Text+="\r\nVroom="+pVal;}
 			else { txtBox.Text+="\r\nVroom value not found"; }
-			if (((NavObject)tbl).GetMLPropertyValue("CaptionML","DEU",ref pVal))
+			if (tbl.GetMLPropertyValue("CaptionML","DEU",ref pVal))
                 { txtBox.Text+="\r\nCaptionML(DEU)="+pVal; }
 			else { txtBox.Text+="\r\nCaptionML(DEU) not found"; }
-			if (((NavObject)tbl).GetMLPropertyValue("CaptionML","ENU",ref pVal))
+			if (tbl.GetMLPropertyValue("CaptionML","ENU",ref pVal))
                 { txtBox.Text+="\r\nCaptionML(ENU)="+pVal; }
 			else { txtBox.Text+="\r\nCaptionML(ENU) not found"; }
 			txtBox.Text+="\r\nML List test";
 			ArrayList al; al=new ArrayList();
-			if (((NavObject)tbl).GetMLPropertyValueList("CaptionML",ref al))
+			if (tbl.GetMLPropertyValueList("CaptionML",ref al))
 			{ for (int i=0;i<al.Count;i++) txtBox.Text+="\r\nCaptionML:\t"+al[i]; }
 
 
@@ -1026,8 +1026,8 @@ namespace Garrino.Testing
 			f=rep.RequestForm;
 			if (f!=null)
 			{ string pVal="";
-				((NavObject)f).GetPropertyValue("Width",ref pVal); txtBox.Text+="GetProperty 'Width':"+pVal+"\r\n";
-				((NavObject)f).GetPropertyValue("Height",ref pVal); txtBox.Text+="GetProperty 'Height':"+pVal+"\r\n";
+				f.GetPropertyValue("Width",ref pVal); txtBox.Text+="GetProperty 'Width':"+pVal+"\r\n";
+				f.GetPropertyValue("Height",ref pVal); txtBox.Text+="GetProperty 'Height':"+pVal+"\r\n";
 
 				// GetControlByID()
 				txtBox.Text+="\r\n---------GetControlbyID\r\n";
@@ -1070,13 +1070,13 @@ namespace Garrino.Testing
 			f=dp.RequestForm;
 			if (f!=null)
 			{ string pVal="";
-				((NavObject)f).GetPropertyValue("Width",ref pVal); txtBox.Text+="GetProperty 'Width':"+pVal+"\r\n";
-				((NavObject)f).GetPropertyValue("Height",ref pVal); txtBox.Text+="GetProperty 'Height':"+pVal+"\r\n";
+				f.GetPropertyValue("Width",ref pVal); txtBox.Text+="GetProperty 'Width':"+pVal+"\r\n";
+				f.GetPropertyValue("Height",ref pVal); txtBox.Text+="GetProperty 'Height':"+pVal+"\r\n";
 
 				// GetControlByID()
 				txtBox.Text+="\r\n---------GetControlbyID\r\n";
-                NavControl ntpGB = f.GetControlByID(1);
-				if (ntpGB!=null) {ntpGB.GetPropertyValue("SourceExpr",ref pVal); txtBox.Text+="\r\nSourceExpr="+pVal;}
+                NavControl ntcGB = f.GetControlByID(1);
+				if (ntcGB!=null) {ntcGB.GetPropertyValue("SourceExpr",ref pVal); txtBox.Text+="\r\nSourceExpr="+pVal;}
 				else {txtBox.Text+="\r\nnot found";}
 				cl=f.GetControls(FormControlType.ALL);
 				foreach(NavControl ctrl in cl)
